@@ -1,0 +1,13 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Linq.Expressions;
+using AppAdvisory.Navigation;
+
+public class LanguagePage : MonoBehaviour 
+{
+	void Start()
+	{
+		// Logs that the language screen was opened.
+		CAnalytics.Report ("Swiperoo - Language");
+	}
+}
