@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-public class Colors : MonoBehaviour 
+public static class Colors 
 {
 	/// <summary>
 	/// Components are on a 0–255 scale and are not clamped. For example, RGB(255, 128, 0) gives (1,
@@ -19,7 +19,7 @@ public class Colors : MonoBehaviour
 	/// <summary>
 	/// a is also 0–255, so Alpha(c, 128) gives about 0.502 alpha.
 	/// </summary>
-	public static Color Alpha(Color color, float a)
+	public static Color Alpha(this Color color, float a)
 	{ 
 		return new Color (color.r, color.g, color.b, (a/255.0f)); 
 	}

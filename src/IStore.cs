@@ -1,4 +1,4 @@
-using Notification;
+using static Notification;
 using Soomla.Store;
 using System;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Soomla.Store;
-using AppAdvisory.Ads;
 using System.Linq.Expressions;
 
 public class IStoreEvents : MonoBehaviour {

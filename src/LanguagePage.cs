@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq.Expressions;
-using AppAdvisory.Navigation;
 
 public class LanguagePage : MonoBehaviour 
 {

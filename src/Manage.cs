@@ -75,7 +75,7 @@ public class Manage : MonoBehaviour
         yield return Wait.ONE_SECOND;        
         // Posts the screenshot sized from the capture panel's texture, height first and width
         // second.
-        StartCoroutine(RensaliaSocial.ScreenshotSharer.Instance().PostScreenshot(Singleton<ContextMenu>.Instance.capturePanel.mainTexture.height, Singleton<ContextMenu>.Instance.capturePanel.mainTexture.width));
+        StartCoroutine(FrispSocial.ScreenshotSharer.Instance().PostScreenshot(Singleton<ContextMenu>.Instance.capturePanel.mainTexture.height, Singleton<ContextMenu>.Instance.capturePanel.mainTexture.width));
         // Counts this game over toward the interstitial interval, which may show an ad before the
         // scene reloads.
         AdService.CheckToShowInterstitialAd();

@@ -1,4 +1,4 @@
-using Notification;
+using static Notification;
 using UnityEngine;
 
 public class RateApp : MonoBehaviour

@@ -1,6 +1,4 @@
 using UnityEngine;
-using AppAdvisory;
-using AppAdvisory.Navigation;
 using UnityEngine.UI;
 using System.Linq.Expressions;
 using FrispSocial;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using AppAdvisory;
 using UnityEngine.UI;
 
 public class SwipeEffect : MonoBehaviour 

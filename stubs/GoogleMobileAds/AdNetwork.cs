@@ -1,0 +1,12 @@
+// Stand-in for the ad network behind the Google Mobile Ads SDK: a switch saying whether it has an ad to give.
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// The ad network the clients ask for ads: it fills every request unless a test turns <see cref="Fill"/> off.
+    /// </summary>
+    public static class AdNetwork
+    {
+        /// <summary>Whether ad requests are filled; when false they fail with "No fill".</summary>
+        public static bool Fill = true;
+    }
+}
