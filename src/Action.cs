@@ -123,9 +123,8 @@ public class Action : MonoBehaviour {
 	public static IEnumerator RotateBy(GameObject obj, Vector3 target, float duration)
     {
         Quaternion startRotation = obj.transform.rotation;
-        // Adds raw quaternion components to Euler degrees, so the result is not a true relative
-        // rotation.
-        Quaternion targetRotation = Quaternion.Euler(new Vector3(startRotation.x + target.x, startRotation.y + target.y, startRotation.z + target.z));
+        // Turns by target's Euler degrees from the start rotation.
+        Quaternion targetRotation = startRotation * Quaternion.Euler(target);
         float t = 0.0f;
         while(t < 1.0f)
         {

@@ -109,15 +109,15 @@ public class Arrows : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Always true when x ≥ y. Otherwise true for x-1 of y values: with x=2 and y=3 it is true only
-	/// for 1.
+	/// Always true when x ≥ y. Otherwise true for x of y values: with x=2 and y=3 it is true for 1
+	/// and 2.
 	/// </summary>
 	private bool TrueXTimesOutOfYTimes(int x, int y) {
 		if (x >= y) {
 			return true; 
 		}
 		int rand=Random.Range (1, y+1);
-		return  rand < x ? true : false;
+		return  rand <= x ? true : false;
 	}
 
 	private void Show2Arrow() {

@@ -38,6 +38,7 @@ public class Manage : MonoBehaviour
     public void DoPlay()
     {
         DoReset();
+        GlobalData.isPlayButtonClicked = true;
         Singleton<Stat>.Instance.CountSeconds();
         Stat.SetGamePlayCounts();        
 

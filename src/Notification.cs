@@ -232,7 +232,7 @@ public class Notification : MonoBehaviour
 			} else if (this.CURRENT_ACTIONS == SUBMIT_ACTIONS.RATE) 
 			{ 
 				StartCoroutine(ClosePopUp()); 
-				Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.swiperoo"); 
+				Application.OpenURL(CONSTANT.RATE_APP_URL); 
 			}else if (this.CURRENT_ACTIONS == SUBMIT_ACTIONS.REVIVE) 
 			{ 
 				Debug.Log ("Clicked");

@@ -86,10 +86,10 @@ public class Stat : MonoBehaviour
 	}
 
 	public static string GetTimeSpent() {
-		// Hours is a component of the TimeSpan, not a total. For example, 3725 s shows as "1h 2m
-		// 5s".
-		if (GetTotalTime().Hours >= 1) {
-			return GetTotalTime().Hours +"h "+GetTotalTime().Minutes+"m "+GetTotalTime().Seconds+"s" ;
+		// Hours are counted in total, whole days included. For example, 3725 s shows as "1h 2m 5s"
+		// and 90000 s as "25h 0m 0s".
+		if (GetTotalTime().TotalHours >= 1) {
+			return (int)GetTotalTime().TotalHours +"h "+GetTotalTime().Minutes+"m "+GetTotalTime().Seconds+"s" ;
 		}
 		if(GetTotalTime().Minutes >= 1) {
 			if(GetTotalTime().Hours < 1) {
