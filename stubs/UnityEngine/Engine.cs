@@ -68,6 +68,17 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in woken) Refresh(b);
             }
             foreach (MonoBehaviour b in Running().ToList()) Call(b, "OnLevelWasLoaded", 0);
+            DestroyDue();
+        }
+
+        /// <summary>Destroys what is due: duplicates that destroyed themselves in Awake go before any Start.</summary>
+        static void DestroyDue()
+        {
+            foreach (var d in doomed.Where(d => d.at <= Time.time).ToList())
+            {
+                doomed.Remove(d);
+                DestroyNow(d.target);
+            }
         }
 
         internal static void RequestLoad(string name) => levelToLoad = name;
@@ -98,11 +109,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Running().ToList()) if (b.isActiveAndEnabled) Call(b, "LateUpdate");
             Input.EndFrame();
-            foreach (var d in doomed.Where(d => d.at <= Time.time).ToList())
-            {
-                doomed.Remove(d);
-                DestroyNow(d.target);
-            }
+            DestroyDue();
             if (levelToLoad != null)
             {
                 string name = levelToLoad;
