@@ -99,19 +99,20 @@ public static class Scenes
     {
         Services();
 
-        // The cube with six faces, each an Arrows with its four arrows in opposite pairs (UP, DOWN, LEFT, RIGHT).
+        // The cube with six faces, each an Arrows with its four arrows in opposite pairs (UP, DOWN, LEFT, RIGHT),
+        // laid flat on its face (local y out of the cube): Arrows.Show turns a face in view to the rig's rotation.
         GameObject cube = Node("Cube", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(Cube), typeof(GravityAttracter));
         cube.tag = "Cube";
         cube.GetComponent<Cube>().cube = cube;
-        Vector3[] faces = { Vector3.zero, new Vector3(90, 0, 0), new Vector3(-90, 0, 0), new Vector3(0, 90, 0), new Vector3(0, -90, 0), new Vector3(0, 180, 0) };
+        Vector3[] faces = { Vector3.zero, new Vector3(90, 0, 0), new Vector3(-90, 0, 0), new Vector3(0, 0, 90), new Vector3(0, 0, -90), new Vector3(180, 0, 0) };
         GameObject[] roots = faces.Select((euler, i) =>
         {
             GameObject face = Node("Face" + i, cube.transform, typeof(BoxCollider), typeof(Arrows));
             face.layer = ArrowLayer;
             face.transform.localRotation = Quaternion.Euler(euler);
-            face.transform.localPosition = face.transform.localRotation * new Vector3(0, 0, -0.45f);
-            face.GetComponent<BoxCollider>().size = new Vector3(1, 1, 0.1f);
-            Vector3[] offsets = { new Vector3(0, 0.3f, -0.06f), new Vector3(0, -0.3f, -0.06f), new Vector3(-0.3f, 0, -0.06f), new Vector3(0.3f, 0, -0.06f) };
+            face.transform.localPosition = face.transform.localRotation * new Vector3(0, 0.45f, 0);
+            face.GetComponent<BoxCollider>().size = new Vector3(1, 0.1f, 1);
+            Vector3[] offsets = { new Vector3(0, 0.06f, 0.3f), new Vector3(0, 0.06f, -0.3f), new Vector3(-0.3f, 0.06f, 0), new Vector3(0.3f, 0.06f, 0) };
             face.GetComponent<Arrows>().arrows = Enum.GetValues(typeof(Arrow.ArrowSign)).Cast<Arrow.ArrowSign>().Select(sign =>
             {
                 GameObject arrow = Hidden(Node(sign.ToString(), face.transform, typeof(Arrow)));
@@ -123,13 +124,15 @@ public static class Scenes
             return face;
         }).ToArray();
 
-        // The camera rig turns around the cube; its camera looks at the face in view.
+        // The camera rig turns around the cube (swipes up/down about its x axis, left/right about its z axis); its
+        // camera looks down the rig's y axis at the face in view (the "floor" CameraManager detects), rig z up.
         CameraManager cameraManager = Node("CameraRig", null, typeof(CameraManager)).GetComponent<CameraManager>();
         cameraManager.arrowLayerMask = 1 << ArrowLayer;
         cameraManager.rotateSpeed = 10;
         GameObject mainCamera = Node("Main Camera", cameraManager.transform, typeof(Camera));
         mainCamera.tag = "MainCamera";
-        mainCamera.transform.localPosition = new Vector3(0, 0, -4);
+        mainCamera.transform.localPosition = new Vector3(0, 4, 0);
+        mainCamera.transform.localRotation = Quaternion.Euler(90, 0, 0);
 
         // A small character that falls onto the cube and stands on it, its picture facing the camera.
         GameObject roo = Node("Roo", null, typeof(Rigidbody), typeof(GravityBody), typeof(StickToGround));
