@@ -14,6 +14,9 @@ public static class Scenes
 
     public static void Register()
     {
+        // SWIPEROO_NETWORK=off: the app starts with no network, as `network off` would say before the first frame.
+        if (Environment.GetEnvironmentVariable("SWIPEROO_NETWORK") == "off")
+            PlayGamesPlatform.reachable = GoogleMobileAds.Common.AdNetwork.Fill = false;
         Engine.RegisterScene("GamePlay", GamePlay);
         Engine.RegisterScene("Stat", Stat);
         Engine.RegisterScene("MoreGames", MoreGamesScene);
@@ -181,12 +184,14 @@ public static class Scenes
         };
 
         GameObject gameOverPanel = UI("GameOverPanel", canvas, 0, 300, 1000, 600);
-        Text gameOverTitle = Label("GameOverTitle", gameOverPanel.transform, 0, 200);
-        Text goScore = Label("GoScore", gameOverPanel.transform, 0, 50);
-        Text goBest = Label("GoBest", gameOverPanel.transform, 0, -50);
+        GameObject scoreBoard = UI("ScoreBoard", gameOverPanel.transform, 0, 0, 1000, 600);
+        Text gameOverTitle = Label("GameOverTitle", scoreBoard.transform, 0, 200);
+        Text goScore = Label("GoScore", scoreBoard.transform, 0, 50);
+        Text goBest = Label("GoBest", scoreBoard.transform, 0, -50);
         GameObject gameOverItems = UI("GameOverItems", canvas, 0, -300, 1000, 600);
         GameObject[] gameOver =
         {
+            scoreBoard,
             Button("ReplayButton", "replay", gameOverItems.transform, 150),
             Button("HomeButton", "home", gameOverItems.transform, 0),
             Button("ShareButton", "share", gameOverItems.transform, -150),
@@ -242,7 +247,7 @@ public static class Scenes
         contextMenu.pauseMenu = pauseMenu;
         contextMenu.capturePanel = UI("CapturePanel", canvas, 0, 0, 360, 640, typeof(Image)).GetComponent<Image>();
         contextMenu.capturePanel.sprite = Blank("Capture", 360, 640);
-        contextMenu.rawFaulty = UI("RawFaulty", gameOverPanel.transform, 0, -200, 360, 640, typeof(Image)).GetComponent<Image>();
+        contextMenu.rawFaulty = UI("RawFaulty", scoreBoard.transform, 0, -200, 360, 640, typeof(Image)).GetComponent<Image>();
         contextMenu.timeLoader = timeBar;
 
         Manage manage = Node("Manage", null, typeof(Manage)).GetComponent<Manage>();

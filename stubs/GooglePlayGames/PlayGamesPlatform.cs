@@ -1,5 +1,5 @@
 // Stand-in for Google Play Games: a local player signs in unless the service is made unreachable (the
-// player's `offline` command or a test's call); scores and achievement progress are kept per board and id.
+// player's `network off` command or a test's call); scores and achievement progress are kept per board and id.
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -8,7 +8,9 @@ namespace GooglePlayGames
     /// <summary>The Play Games social platform.</summary>
     public class PlayGamesPlatform : Local
     {
-        public static PlayGamesPlatform Instance { get; } = new PlayGamesPlatform();
+        // Made at first use, so a fresh start (whose statics go back to their values at load) is signed out.
+        private static PlayGamesPlatform instance;
+        public static PlayGamesPlatform Instance => instance ??= new PlayGamesPlatform();
 
         /// <summary>False when the service can't be reached: sign-in fails.</summary>
         public static bool reachable = true;

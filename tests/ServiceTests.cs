@@ -1,0 +1,252 @@
+using System;
+using System.Linq;
+using Soomla.Store;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Plays rounds from the PLAY button as a player does.</summary>
+static class Round
+{
+    static readonly string[] dirs = { "up", "down", "left", "right" };
+
+    static int Arrow(bool shown)
+    {
+        Manage m = Singleton<Manage>.Instance;
+        return Array.IndexOf(new[] { m.UP, m.DOWN, m.LEFT, m.RIGHT }, shown);
+    }
+
+    /// <summary>PLAY, ends the tutorial if it shows, scores <paramref name="points"/>, then swipes the way an arrow points.</summary>
+    public static void Lose(int points = 0)
+    {
+        Game.Play("click Manage.DoPlay", "wait 1");
+        if (Tutorial.isInTutorial) Game.Play("click ContextMenu.OnHidingTutorial", "wait 1");
+        for (int i = 0; i < points; i++) Score();
+        Game.Play("swipe " + dirs[Arrow(true)], "wait 2");
+    }
+
+    /// <summary>Swipes against the arrows, or waits out a face with all four.</summary>
+    public static void Score() => Game.Play(Arrow(false) < 0 ? "wait 1.6" : "swipe " + dirs[Arrow(false)], "wait 0.5");
+}
+
+/// <summary>Job 6: the revive offer after a game over and the rewarded video.</summary>
+public class ReviveTests
+{
+    [Fact]
+    public void SixthGameOverOffersReviveAndAWatchedVideoGoesOnFromTheSavedScore()
+    {
+        Game.Start();
+        for (int i = 0; i < 5; i++) Round.Lose();
+        Assert.Null(Game.Text("UITitle"));
+        Round.Lose(points: 1);
+        Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
+        Game.Play("click Notification.Submit", "wait 1");
+        Assert.Single(Game.Printed("AppLovin: rewarded video plays to the end"));
+        Assert.Null(Game.Text("UITitle"));
+        Assert.Equal(1, GlobalData.score);
+        Round.Score();
+        Assert.Equal(2, GlobalData.score);
+        Assert.Equal("2", Game.Text("Score"));
+    }
+
+    [Fact]
+    public void OfferComesOnEverySixthGameOverButNotAfterAUsedRevive()
+    {
+        Game.Start();
+        ContextMenu menu = Singleton<ContextMenu>.Instance;
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 4;
+        menu.CheckToOfferReviveOption();
+        GlobalData.isRevivalGamePlayPlayed = true;
+        menu.CheckToOfferReviveOption();
+        Game.Play("wait 1");
+        Assert.Null(Game.Text("UITitle"));
+        Assert.Equal(0, AdService.INCENTIVIZE_INTERVAL_COUNT);
+        Assert.False(GlobalData.isRevivalGamePlayPlayed);
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
+        menu.CheckToOfferReviveOption();
+        Game.Play("wait 1");
+        Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
+    }
+
+    [Fact]
+    public void OfferClosesItselfAfterItsCountdownAndAVideoClosedEarlySaysOops()
+    {
+        Game.Start();
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
+        Singleton<ContextMenu>.Instance.CheckToOfferReviveOption();
+        Game.Play("wait 3.3");
+        Assert.Equal("2", Game.Text("ReviveCountdown"));
+        Game.Play("wait 3");
+        Assert.Null(Game.Text("UITitle"));
+
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
+        Singleton<ContextMenu>.Instance.CheckToOfferReviveOption();
+        Game.Play("video close", "click Notification.Submit", "wait 1");
+        Assert.Equal("OOPS!", Game.Text("UITitle"));
+        Assert.Equal("Video cancelled - No bonus life acquired", Game.Text("UITextArea"));
+        Assert.False(GlobalData.isInGamePlay);
+    }
+}
+
+/// <summary>Job 7: the banner and the interstitials.</summary>
+public class AdTests
+{
+    [Fact]
+    public void BannerShowsOnceTheStoreIsReadyAndAnInterstitialAfterTheThirdGameOver()
+    {
+        Game.Start();
+        Assert.Single(Game.Printed("Soomla: store initialised"));
+        Assert.Single(Game.Printed("GoogleMobileAds: banner shown at bottom"));
+        Round.Lose();
+        Round.Lose();
+        Assert.Empty(Game.Printed("interstitial shown"));
+        Round.Lose();
+        Assert.Single(Game.Printed("Heyzap: interstitial shown"));
+        Assert.Equal(2, Game.Printed("Heyzap: interstitial fetched").Count);
+    }
+
+    [Fact]
+    public void InterstitialComesOnTheThirdThenEverySixthGameOver()
+    {
+        Game.Start();
+        var shownAt = Enumerable.Range(1, 15).Where(n =>
+        {
+            int before = Game.Printed("interstitial shown").Count;
+            AdService.CheckToShowInterstitialAd();
+            return Game.Printed("interstitial shown").Count > before;
+        });
+        Assert.Equal(new[] { 3, 9, 15 }, shownAt.ToArray());
+    }
+
+    [Fact]
+    public void BannerFallsBackToHeyzapWhenAdMobFailsToLoad()
+    {
+        Environment.SetEnvironmentVariable("SWIPEROO_NETWORK", "off");
+        try { Game.Start(); }
+        finally { Environment.SetEnvironmentVariable("SWIPEROO_NETWORK", null); }
+        Assert.Single(Game.Printed("GoogleMobileAds: banner YOUR_ADMOB_BANNER_UNIT_ID failed to load"));
+        Assert.Empty(Game.Printed("GoogleMobileAds: banner shown"));
+        Assert.NotEmpty(Game.Printed("Heyzap: banner shown at bottom"));
+    }
+
+    [Fact]
+    public void NothingIsShownOnceAdsAreRemoved()
+    {
+        Game.Start();
+        StoreInventory.CompletePurchase("removead");
+        Game.Restart(Game.DataPath);
+        for (int i = 0; i < 3; i++) AdService.CheckToShowInterstitialAd();
+        Assert.Empty(Game.Printed("banner shown"));
+        Assert.Empty(Game.Printed("interstitial shown"));
+        Assert.Null(Game.Text("remove_ads"));
+    }
+}
+
+/// <summary>Job 8: the remove-ads purchase and restore.</summary>
+public class StoreTests
+{
+    const string PurchaseError = "There was a problem during purchase! Please try again.";
+
+    [Fact]
+    public void RemoveAdsIsCancelledByTheMarketAndACompletedPurchaseRemovesTheAds()
+    {
+        Game.Start();
+        GameObject bar = Notification.Notify.progressBar;
+        Game.Play("click IStore.Buy removead");
+        Assert.True(bar.activeSelf);
+        Game.Play("wait 1");
+        Assert.False(bar.activeSelf);
+        Assert.Equal(PurchaseError, Game.Text("UITextArea"));
+        Assert.Equal("REMOVE ADS", Game.Text("remove_ads"));
+
+        Game.Play("click Notification.Submit", "wait 1");
+        StoreInventory.CompletePurchase("removead");
+        Game.Play("wait 1");
+        Assert.Equal("Removed all ADS!!", Game.Text("UITextArea"));
+        Assert.Null(Game.Text("remove_ads"));
+        Assert.Single(Game.Printed("Heyzap: banner hidden"));
+    }
+
+    [Fact]
+    public void UnknownItemIsAPurchaseError()
+    {
+        Game.Start();
+        Game.Play("click IStore.Buy gold");
+        Assert.False(Notification.Notify.progressBar.activeSelf);
+        Game.Play("wait 1");
+        Assert.Equal("OOPS!", Game.Text("UITitle"));
+        Assert.Equal(PurchaseError, Game.Text("UITextArea"));
+    }
+
+    [Fact]
+    public void RestoreWithNothingBoughtShowsProgressThenRestoredAllItems()
+    {
+        Game.Start();
+        Game.Play("click IStore.Restore");
+        Assert.True(Notification.Notify.progressBar.activeSelf);
+        Game.Play("wait 1");
+        Assert.Equal("Restored all items!", Game.Text("UITextArea"));
+        Assert.False(IStore.CheckItem("removead"));
+    }
+}
+
+/// <summary>Job 9: Play Games sign-in, leaderboard and achievements.</summary>
+public class CloudTests
+{
+    [Fact]
+    public void SignInShowsTheCloudPanelSendsTheBestScoreAndIsSavedForTheNextStart()
+    {
+        Game.Start();
+        Round.Lose(points: 1);
+        Game.Play("click Manage.GoToHome", "wait 2", "click ContextMenu.ShowCloudServicesUI", "wait 1");
+        Assert.Single(Game.Printed("Play Games: signed in"));
+        Assert.Equal(1, PlayerPrefs.GetInt("CS_IS_LOGGED_IN"));
+        Assert.Equal("ACHIEVEMENT", Game.Text("achievement"));
+        Assert.Null(Game.Text("play"));
+        Game.Play("click CloudService.ShowLeaderBoard");
+        Assert.Single(Game.Printed("Play Games: leaderboard YOUR_LEADERBOARD_ID = 1"));
+    }
+
+    [Fact]
+    public void SignInFailureShowsTheNetworkErrorAndTheMenuStays()
+    {
+        Game.Start();
+        Game.Play("network off", "click ContextMenu.ShowCloudServicesUI", "wait 1");
+        Assert.Equal("There was a problem connecting to the network! Try again.", Game.Text("UITextArea"));
+        Assert.Equal("PLAY", Game.Text("play"));
+        Assert.Null(Game.Text("achievement"));
+        Assert.Equal(0, PlayerPrefs.GetInt("CS_IS_LOGGED_IN"));
+    }
+
+    [Fact]
+    public void AchievementsUnlockAtTheMilestoneScoresOnceSignedIn()
+    {
+        Game.Start();
+        GlobalData.score = 10;
+        Game.Play("wait 0.1", "click ContextMenu.ShowCloudServicesUI");
+        foreach (int s in new[] { 11, 25, 50, 100, 200, 500 })
+        {
+            GlobalData.score = s;
+            Game.Play("wait 0.1");
+        }
+        Assert.Equal(new[] { 10, 25, 50, 100, 200, 500 }.Select(s => $"Play Games: achievement YOUR_ACHIEVEMENT_{s}_ID at 100%"),
+            Game.Printed("achievement YOUR_"));
+        Game.Play("click CloudService.ShowAchievement");
+        Assert.Contains("YOUR_ACHIEVEMENT_500_ID = 100%", Game.Printed("Play Games: achievements").Single());
+    }
+}
+
+/// <summary>Job 18: each screen is reported to analytics.</summary>
+public class AnalyticsTests
+{
+    [Fact]
+    public void EachScreenIsReported()
+    {
+        Game.Start();
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
+        Round.Lose();
+        foreach (string scene in new[] { "Stat", "Language", "MoreGames" })
+            Game.Play("click Navigation.LoadLevel " + scene, "wait 2");
+        Assert.Equal(new[] { "Menu", "Game Play", "Revival Game Play", "Game Over", "Stat Scene", "Language", "More Games" }
+            .Select(s => "GoogleAnalytics: screen Swiperoo - " + s), Game.Printed("GoogleAnalytics: screen"));
+    }
+}
