@@ -132,10 +132,12 @@ public static class Scenes
         CameraManager cameraManager = Node("CameraRig", null, typeof(CameraManager)).GetComponent<CameraManager>();
         cameraManager.arrowLayerMask = 1 << ArrowLayer;
         cameraManager.rotateSpeed = 10;
-        GameObject mainCamera = Node("Main Camera", cameraManager.transform, typeof(Camera));
+        // The camera sits at the origin of its holder, so the game-over shake moves it across the view.
+        GameObject holder = Node("CameraHolder", cameraManager.transform);
+        holder.transform.localPosition = new Vector3(0, 4, 0);
+        holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
+        GameObject mainCamera = Node("Main Camera", holder.transform, typeof(Camera));
         mainCamera.tag = "MainCamera";
-        mainCamera.transform.localPosition = new Vector3(0, 4, 0);
-        mainCamera.transform.localRotation = Quaternion.Euler(90, 0, 0);
 
         // A small character that falls onto the cube and stands on it, its picture facing the camera.
         GameObject roo = Node("Roo", null, typeof(Rigidbody), typeof(GravityBody), typeof(StickToGround));
