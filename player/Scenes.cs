@@ -103,7 +103,8 @@ public static class Scenes
         Services();
 
         // The cube with six faces, each an Arrows with its four arrows in opposite pairs (UP, DOWN, LEFT, RIGHT),
-        // laid flat on its face (local y out of the cube): Arrows.Show turns a face in view to the rig's rotation.
+        // laid flat on its face (local y out of the cube; the boxes of two faces don't overlap at the cube's edge, so
+        // the camera's ray leaves one for the next without flicking back): Arrows.Show turns a face to the rig's rotation.
         GameObject cube = Node("Cube", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(Cube), typeof(GravityAttracter));
         cube.tag = "Cube";
         cube.GetComponent<Cube>().cube = cube;
@@ -114,7 +115,7 @@ public static class Scenes
             face.layer = ArrowLayer;
             face.transform.localRotation = Quaternion.Euler(euler);
             face.transform.localPosition = face.transform.localRotation * new Vector3(0, 0.45f, 0);
-            face.GetComponent<BoxCollider>().size = new Vector3(1, 0.1f, 1);
+            face.GetComponent<BoxCollider>().size = new Vector3(0.8f, 0.1f, 0.8f);
             Vector3[] offsets = { new Vector3(0, 0.06f, 0.3f), new Vector3(0, 0.06f, -0.3f), new Vector3(-0.3f, 0.06f, 0), new Vector3(0.3f, 0.06f, 0) };
             face.GetComponent<Arrows>().arrows = Enum.GetValues(typeof(Arrow.ArrowSign)).Cast<Arrow.ArrowSign>().Select(sign =>
             {
@@ -127,17 +128,17 @@ public static class Scenes
             return face;
         }).ToArray();
 
-        // The camera rig turns around the cube (swipes up/down about its x axis, left/right about its z axis); its
-        // camera looks down the rig's y axis at the face in view (the "floor" CameraManager detects), rig z up.
+        // The camera rig turns around the cube (swipes up/down about its x axis, left/right about its z axis); a
+        // pivot turns its camera to look down the rig's y axis at the face in view (the "floor" CameraManager
+        // detects), rig z up; the camera keeps its view axis as its local z, as the camera shake expects.
         CameraManager cameraManager = Node("CameraRig", null, typeof(CameraManager)).GetComponent<CameraManager>();
         cameraManager.arrowLayerMask = 1 << ArrowLayer;
         cameraManager.rotateSpeed = 10;
-        // The camera sits at the origin of its holder, so the game-over shake moves it across the view.
-        GameObject holder = Node("CameraHolder", cameraManager.transform);
-        holder.transform.localPosition = new Vector3(0, 4, 0);
-        holder.transform.localRotation = Quaternion.Euler(90, 0, 0);
-        GameObject mainCamera = Node("Main Camera", holder.transform, typeof(Camera));
+        Transform pivot = Node("CameraPivot", cameraManager.transform).transform;
+        pivot.localRotation = Quaternion.Euler(90, 0, 0);
+        GameObject mainCamera = Node("Main Camera", pivot, typeof(Camera));
         mainCamera.tag = "MainCamera";
+        mainCamera.transform.localPosition = new Vector3(0, 0, -4);
 
         // A small character that falls onto the cube and stands on it, its picture facing the camera.
         GameObject roo = Node("Roo", null, typeof(Rigidbody), typeof(GravityBody), typeof(StickToGround));
