@@ -237,6 +237,8 @@ public class PlayRuleTests
         Player.Until(() => Player.AllFour);
         Assert.Equal("!DONT SWIPE", Game.Text("DontTap"));
         Assert.Single(Game.Printed("Sound: dontTap"));
+        Game.Play("wait 0.05");
+        Assert.True(GameObject.Find("DontTap").transform.localScale.x > 1.1f);
         Player.Begin(10);
         Player.Until(() => Player.AllFour && GlobalData.score >= 3);
         int score = GlobalData.score;
