@@ -54,7 +54,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine("[log] " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
     }
 
     /// <summary>Small saved values, kept in a file under persistentDataPath so the next start sees them.</summary>
@@ -82,8 +81,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void Save() { }
     }
 
     /// <summary>A text file from Resources; ToString gives its text, as in Unity.</summary>

@@ -355,17 +355,13 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float deltaTime { get; private set; }
         public static float smoothDeltaTime => deltaTime;
-        public static float unscaledDeltaTime { get; private set; }
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
         internal static void Advance(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
-            realtimeSinceStartup += seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
         }
@@ -373,36 +369,35 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1;
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0;
+            deltaTime = time = 0;
             frameCount = 0;
         }
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     /// <summary>The touch screen and keys, fed by the player frame by frame.</summary>
     public static class Input
     {
-        static bool down, up, held;
+        static bool down, up;
         static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButtonDown(int button) => button == 0 && down;
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetKeyUp(KeyCode key) => keysUp.Contains(key);
 
         /// <summary>The finger touches the screen there in the next frame.</summary>
-        public static void Press(Vector2 position) { mousePosition = position; down = held = true; }
+        public static void Press(Vector2 position) { mousePosition = position; down = true; }
         /// <summary>The finger moves there while it is down.</summary>
         public static void Move(Vector2 position) { mousePosition = position; }
         /// <summary>The finger leaves the screen there in the next frame.</summary>
-        public static void Release(Vector2 position) { mousePosition = position; up = true; held = false; }
+        public static void Release(Vector2 position) { mousePosition = position; up = true; }
         /// <summary>The key is released in the next frame.</summary>
         public static void KeyUp(KeyCode key) => keysUp.Add(key);
 
         internal static void EndFrame() { down = up = false; keysUp.Clear(); }
-        internal static void Reset() { EndFrame(); held = false; mousePosition = Vector3.zero; }
+        internal static void Reset() { EndFrame(); mousePosition = Vector3.zero; }
     }
 
     /// <summary>The phone's screen, portrait.</summary>

@@ -50,8 +50,6 @@ namespace UnityEngine
             }
             catch (Exception) { return false; }
         }
-
-        public void Apply() { }
     }
 
     /// <summary>A picture cut from a texture.</summary>
