@@ -45,6 +45,24 @@ static class Game
 
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+    /// <summary>A round from the menu: past the tutorial, swipes where no arrow shows until the score is <paramref name="points"/>, then one into an arrow, and the game over.</summary>
+    public static void Round(int points = 0)
+    {
+        Play("click Manage.DoPlay", "wait 1");
+        if (Tutorial.isInTutorial) Play("click ContextMenu.OnHidingTutorial", "wait 1");
+        for (int i = 0; i < 200 && GlobalData.score < points; i++) Score();
+        Manage m = Find<Manage>();
+        Play(m.UP ? "swipe up" : m.DOWN ? "swipe down" : m.LEFT ? "swipe left" : "swipe right", "wait 2");
+    }
+
+    /// <summary>A swipe where no arrow shows, or a wait while none may be swiped (four arrows, or the round after them).</summary>
+    public static void Score()
+    {
+        Manage m = Find<Manage>();
+        string free = !m.UP ? "up" : !m.DOWN ? "down" : !m.LEFT ? "left" : !m.RIGHT ? "right" : null;
+        Play(free == null || Difficulty.isExecuted ? "wait 0.5" : "swipe " + free, "wait 0.3");
+    }
+
     /// <summary>The lines the stand-ins printed that contain <paramref name="part"/>.</summary>
     public static List<string> Printed(string part) => Engine.log.Where(l => l.Contains(part)).ToList();
 

@@ -11,17 +11,6 @@ using Xunit;
 /// <summary>Jobs 10 to 17 and 19, each played through the start as a player would.</summary>
 public class PagesJobTests
 {
-    /// <summary>A round from the menu: past the tutorial, swipes where no arrow shows up to <paramref name="points"/>, then one into an arrow.</summary>
-    internal static void Round(int points)
-    {
-        Game.Play("click Manage.DoPlay", "wait 1");
-        if (Game.Text("tutorial") != null) Game.Play("click ContextMenu.OnHidingTutorial", "wait 1");
-        Manage m = Game.Find<Manage>();
-        for (int i = 0; i < 99 && GlobalData.score < points; i++)
-            Game.Play(!m.UP ? "swipe up" : !m.DOWN ? "swipe down" : !m.LEFT ? "swipe left" : !m.RIGHT ? "swipe right" : "wait 1", "wait 0.3");
-        Game.Play(m.UP ? "swipe up" : m.DOWN ? "swipe down" : m.LEFT ? "swipe left" : "swipe right", "wait 2");
-    }
-
     [Fact]
     public void SettingsMusicOffIsRememberedAndSilent()
     {
@@ -33,7 +22,7 @@ public class PagesJobTests
         Game.Restart(Game.DataPath);
         Game.Play("click ContextMenu.ShowSettingsUI", "wait 1");
         Assert.Equal("MUSIC [OFF]", Game.Text("music_off"));
-        Round(1);
+        Game.Round(1);
         Assert.Equal("BEST SCORE!", Game.Text("GameOverTitle"));
         Assert.Empty(Game.Printed("Sound: "));
     }
@@ -54,7 +43,7 @@ public class PagesJobTests
     public void StatPageShowsTheRecordsSharesAndGoesBack()
     {
         Game.Start();
-        Round(3);
+        Game.Round(3);
         Game.Play("click Manage.GoToHome", "wait 1", "click Navigation.LoadLevel Stat", "wait 1");
         Assert.Equal(new[] { "3", "1", "3", "3", PlayerPrefs.GetInt("stat_TimeSpent") + "s" },
             new[] { "best_score", "game_played", "total_score", "avg", "time_spent" }.Select(k => Game.Text("UI" + k)));
@@ -82,7 +71,7 @@ public class PagesJobTests
     public void RatePopUpAfterAScoreOfTwentyOpensTheStorePage()
     {
         Game.Start();
-        Round(20);
+        Game.Round(20);
         Assert.Equal("RATE", Game.Text("UITitle"));
         Game.Play("click Notification.Submit", "wait 1");
         Assert.Equal(new[] { "Application: open " + CONSTANT.RATE_APP_URL }, Game.Printed("Application: open "));
@@ -125,7 +114,7 @@ public class PagesJobTests
         Assert.Equal("4", Game.Text("ReviveCountdown"));
         Game.Play("wait 5");
         Assert.Null(Game.Text("UITitle"));
-        Round(1);
+        Game.Round(1);
         Assert.NotNull(GameObject.Find("WinParticle(Clone)"));
         Game.Play("wait 5");
         Assert.Null(GameObject.Find("WinParticle(Clone)"));

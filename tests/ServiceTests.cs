@@ -4,30 +4,6 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Plays rounds from the PLAY button as a player does.</summary>
-static class Round
-{
-    static readonly string[] dirs = { "up", "down", "left", "right" };
-
-    static int Arrow(bool shown)
-    {
-        Manage m = Singleton<Manage>.Instance;
-        return Array.IndexOf(new[] { m.UP, m.DOWN, m.LEFT, m.RIGHT }, shown);
-    }
-
-    /// <summary>PLAY, ends the tutorial if it shows, scores <paramref name="points"/>, then swipes the way an arrow points.</summary>
-    public static void Lose(int points = 0)
-    {
-        Game.Play("click Manage.DoPlay", "wait 1");
-        if (Tutorial.isInTutorial) Game.Play("click ContextMenu.OnHidingTutorial", "wait 1");
-        for (int i = 0; i < points; i++) Score();
-        Game.Play("swipe " + dirs[Arrow(true)], "wait 2");
-    }
-
-    /// <summary>Swipes against the arrows, or waits out a face with all four.</summary>
-    public static void Score() => Game.Play(Arrow(false) < 0 ? "wait 1.6" : "swipe " + dirs[Arrow(false)], "wait 0.5");
-}
-
 /// <summary>Job 6: the revive offer after a game over and the rewarded video.</summary>
 public class ReviveTests
 {
@@ -35,15 +11,15 @@ public class ReviveTests
     public void SixthGameOverOffersReviveAndAWatchedVideoGoesOnFromTheSavedScore()
     {
         Game.Start();
-        for (int i = 0; i < 5; i++) Round.Lose();
+        for (int i = 0; i < 5; i++) Game.Round();
         Assert.Null(Game.Text("UITitle"));
-        Round.Lose(points: 1);
+        Game.Round(1);
         Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
         Game.Play("click Notification.Submit", "wait 1");
         Assert.Single(Game.Printed("AppLovin: rewarded video plays to the end"));
         Assert.Null(Game.Text("UITitle"));
         Assert.Equal(1, GlobalData.score);
-        Round.Score();
+        Game.Score();
         Assert.Equal(2, GlobalData.score);
         Assert.Equal("2", Game.Text("Score"));
     }
@@ -96,10 +72,10 @@ public class AdTests
         Game.Start();
         Assert.Single(Game.Printed("Soomla: store initialised"));
         Assert.Single(Game.Printed("GoogleMobileAds: banner shown at bottom"));
-        Round.Lose();
-        Round.Lose();
+        Game.Round();
+        Game.Round();
         Assert.Empty(Game.Printed("interstitial shown"));
-        Round.Lose();
+        Game.Round();
         Assert.Single(Game.Printed("Heyzap: interstitial shown"));
         Assert.Equal(2, Game.Printed("Heyzap: interstitial fetched").Count);
     }
@@ -196,7 +172,7 @@ public class CloudTests
     public void SignInShowsTheCloudPanelSendsTheBestScoreAndIsSavedForTheNextStart()
     {
         Game.Start();
-        Round.Lose(points: 1);
+        Game.Round(1);
         Game.Play("click Manage.GoToHome", "wait 2", "click ContextMenu.ShowCloudServicesUI", "wait 1");
         Assert.Single(Game.Printed("Play Games: signed in"));
         Assert.Equal(1, PlayerPrefs.GetInt("CS_IS_LOGGED_IN"));
@@ -243,7 +219,7 @@ public class AnalyticsTests
     {
         Game.Start();
         AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
-        Round.Lose();
+        Game.Round();
         foreach (string scene in new[] { "Stat", "Language", "MoreGames" })
             Game.Play("click Navigation.LoadLevel " + scene, "wait 2");
         Assert.Equal(new[] { "Menu", "Game Play", "Revival Game Play", "Game Over", "Stat Scene", "Language", "More Games" }
