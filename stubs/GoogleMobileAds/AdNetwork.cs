@@ -1,4 +1,6 @@
 // Stand-in for the ad network behind the Google Mobile Ads SDK: a switch saying whether it has an ad to give.
+using UnityEngine;
+
 namespace GoogleMobileAds.Common
 {
     /// <summary>
@@ -8,5 +10,21 @@ namespace GoogleMobileAds.Common
     {
         /// <summary>Whether ad requests are filled; when false they fail with "No fill".</summary>
         public static bool Fill = true;
+
+        /// <summary>Asks for an ad: prints and tells the listener whether it was filled, and returns that.</summary>
+        public static bool Load(string ad, IAdListener listener)
+        {
+            bool filled = Fill;
+            Engine.Print("GoogleMobileAds: " + ad + (filled ? " loaded" : " failed to load: No fill"));
+            if (filled)
+            {
+                listener.FireAdLoaded();
+            }
+            else
+            {
+                listener.FireAdFailedToLoad("No fill");
+            }
+            return filled;
+        }
     }
 }

@@ -29,16 +29,9 @@ namespace GoogleMobileAds.Android
 
         public void LoadAd(AdRequest request)
         {
-            if (AdNetwork.Fill)
+            if (AdNetwork.Load("banner " + adUnitId, listener))
             {
                 loaded = true;
-                Engine.Print("GoogleMobileAds: banner " + adUnitId + " loaded");
-                listener.FireAdLoaded();
-            }
-            else
-            {
-                Engine.Print("GoogleMobileAds: banner " + adUnitId + " failed to load: No fill");
-                listener.FireAdFailedToLoad("No fill");
             }
         }
 

@@ -27,16 +27,9 @@ namespace GoogleMobileAds.Android
 
         public void LoadAd(AdRequest request)
         {
-            if (AdNetwork.Fill)
+            if (AdNetwork.Load("interstitial " + adUnitId, listener))
             {
                 loaded = true;
-                Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " loaded");
-                listener.FireAdLoaded();
-            }
-            else
-            {
-                Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " failed to load: No fill");
-                listener.FireAdFailedToLoad("No fill");
             }
         }
 

@@ -1,5 +1,4 @@
 // Stand-in for the Google Mobile Ads SDK's interstitial ad: it drives its client and raises the client's events.
-using System;
 using GoogleMobileAds.Common;
 
 namespace GoogleMobileAds.Api
@@ -7,15 +6,9 @@ namespace GoogleMobileAds.Api
     /// <summary>
     /// A full-screen ad, loaded and shown through the client the factory gives it.
     /// </summary>
-    public class InterstitialAd : IAdListener
+    public class InterstitialAd : AdEvents
     {
         private readonly IGoogleMobileAdsInterstitialClient client;
-
-        public event EventHandler<EventArgs> AdLoaded;
-
-        public event EventHandler<EventArgs> AdClosed;
-
-        public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
         public InterstitialAd(string adUnitId)
         {
@@ -36,34 +29,6 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             client.ShowInterstitial();
-        }
-
-        void IAdListener.FireAdLoaded()
-        {
-            if (AdLoaded != null)
-            {
-                AdLoaded(this, EventArgs.Empty);
-            }
-        }
-
-        void IAdListener.FireAdFailedToLoad(string message)
-        {
-            if (AdFailedToLoad != null)
-            {
-                AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = message });
-            }
-        }
-
-        void IAdListener.FireAdOpened()
-        {
-        }
-
-        void IAdListener.FireAdClosed()
-        {
-            if (AdClosed != null)
-            {
-                AdClosed(this, EventArgs.Empty);
-            }
         }
     }
 }
