@@ -12,6 +12,15 @@ public static class Program
     const string Help = "commands: wait S | swipe up|down|left|right | tap X Y | drag DX | escape | background | "
         + "click Type.Method [arg] | music | video watch|close | network on|off | show | quit";
 
+    /// <summary>The methods that the scenes' buttons hold in their onClick.</summary>
+    static readonly string[] Buttons =
+    {
+        "Manage.DoPlay", "Manage.DoPause", "Manage.DoResume", "Manage.GoToHome",
+        "ContextMenu.OnHidingTutorial", "ContextMenu.ShowSettingsUI", "ContextMenu.ShowCloudServicesUI",
+        "Notification.Submit", "Notification.Close", "CloudService.ShowLeaderBoard", "CloudService.ShowAchievement",
+        "IStore.Buy", "IStore.Restore", "Localize.ChangeLanguage", "Navigation.LoadLevel", "StatPage.Share", "StatPage.Back",
+    };
+
     static readonly Vector2 center = new Vector2(Screen.width / 2f, Screen.height / 2f);
 
     public static int Main()
@@ -119,9 +128,13 @@ public static class Program
         snap.EndDragging();
     }
 
-    /// <summary>What a button's onClick does: that public method, static or on the live component, with no or one argument.</summary>
+    /// <summary>
+    /// What a button's onClick does: one of <see cref="Buttons"/>, static or on the live component, with no or one
+    /// argument. An exception it throws is logged as the engine logs game code's, and the game goes on.
+    /// </summary>
     public static void Click(string target, string arg)
     {
+        if (!Buttons.Contains(target)) throw new ArgumentException(target);
         string[] parts = target.Split('.');
         Type type = typeof(Program).Assembly.GetTypes().FirstOrDefault(t => t.Name == parts[0]) ?? throw new ArgumentException(target);
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
@@ -129,7 +142,10 @@ public static class Program
         MonoBehaviour owner = method.IsStatic ? null : (MonoBehaviour)UnityEngine.Object.FindObjectOfType(type);
         if (!method.IsStatic && owner == null) { Console.WriteLine("no live " + type.Name); return; }
         object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
-        if (method.Invoke(owner, args) is IEnumerator routine) owner.StartCoroutine(routine);
+        object result;
+        try { result = method.Invoke(owner, args); }
+        catch (TargetInvocationException e) { Engine.Fail(e.InnerException); return; }
+        if (result is IEnumerator routine) owner.StartCoroutine(routine);
     }
 
     /// <summary>The active screen texts by object name, the score, and the arrows on the face in view.</summary>

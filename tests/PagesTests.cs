@@ -105,10 +105,12 @@ public class PagesJobTests
         Assert.True(Vector3.Angle(sprite.forward, Camera.main.transform.position - sprite.position) < 1);
         Assert.Equal(60, Application.targetFrameRate);
         Quaternion loading = GameObject.Find("Loading").transform.rotation;
-        Game.Play("click Notification.ShowProgressBar", "wait 0.5");
+        Notification.Notify.ShowProgressBar();
+        Game.Play("wait 0.5");
         Assert.InRange(Quaternion.Angle(loading, GameObject.Find("Loading").transform.rotation), 48, 52);
         Assert.InRange(Quaternion.Angle(Quaternion.identity, GameObject.Find("ProgressBar").transform.rotation), 96, 104);
-        Game.Play("click Notification.CloseProgressBar", "wait 1");
+        Notification.Notify.CloseProgressBar();
+        Game.Play("wait 1");
         Notification.Notify.ShowRevivePopUP();
         Game.Play("wait 1.3");
         Assert.Equal("4", Game.Text("ReviveCountdown"));

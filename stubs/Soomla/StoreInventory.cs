@@ -21,10 +21,10 @@ namespace Soomla.Store
         }
 
         /// <summary>
-        /// For a test's own call only: completes a purchase of the item as if the market had been paid,
-        /// records its balance 1 and raises OnItemPurchased. Nothing in the game or the player calls it.
+        /// Completes a purchase of the item as if the market had been paid, records its balance 1 and raises
+        /// OnItemPurchased. Only the tests call it (they see internals); nothing in the game or the player does.
         /// </summary>
-        public static void CompletePurchase(string itemId)
+        internal static void CompletePurchase(string itemId)
         {
             PurchasableVirtualItem item = Get(itemId);
             PlayerPrefs.SetInt(MarketKey(itemId), 1);
