@@ -9,24 +9,13 @@ namespace GoogleMobileAds.Api
     /// </summary>
     public abstract class AdEvents : IAdListener
     {
-        public event EventHandler<EventArgs> AdLoaded;
-
         public event EventHandler<EventArgs> AdClosed;
 
         public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
 
-        void IAdListener.FireAdLoaded()
-        {
-            AdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
         void IAdListener.FireAdFailedToLoad(string message)
         {
             AdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = message });
-        }
-
-        void IAdListener.FireAdOpened()
-        {
         }
 
         void IAdListener.FireAdClosed()

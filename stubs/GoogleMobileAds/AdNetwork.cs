@@ -11,16 +11,12 @@ namespace GoogleMobileAds.Common
         /// <summary>Whether ad requests are filled; when false they fail with "No fill".</summary>
         public static bool Fill = true;
 
-        /// <summary>Asks for an ad: prints and tells the listener whether it was filled, and returns that.</summary>
+        /// <summary>Asks for an ad: prints whether it was filled, tells the listener when it was not, and returns it.</summary>
         public static bool Load(string ad, IAdListener listener)
         {
             bool filled = Fill;
             Engine.Print("GoogleMobileAds: " + ad + (filled ? " loaded" : " failed to load: No fill"));
-            if (filled)
-            {
-                listener.FireAdLoaded();
-            }
-            else
+            if (!filled)
             {
                 listener.FireAdFailedToLoad("No fill");
             }

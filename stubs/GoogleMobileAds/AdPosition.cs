@@ -6,7 +6,6 @@ namespace GoogleMobileAds.Api
     /// </summary>
     public enum AdPosition
     {
-        Top,
         Bottom
     }
 }

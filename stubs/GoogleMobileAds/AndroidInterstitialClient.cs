@@ -47,7 +47,6 @@ namespace GoogleMobileAds.Android
             }
             loaded = false;
             Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " shown");
-            listener.FireAdOpened();
             Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " closed");
             listener.FireAdClosed();
         }

@@ -6,11 +6,7 @@ namespace GoogleMobileAds.Common
     /// </summary>
     public interface IAdListener
     {
-        void FireAdLoaded();
-
         void FireAdFailedToLoad(string message);
-
-        void FireAdOpened();
 
         void FireAdClosed();
     }

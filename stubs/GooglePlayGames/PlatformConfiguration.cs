@@ -5,12 +5,11 @@ using System.Runtime.InteropServices;
 namespace GooglePlayGames.Native.PInvoke
 {
     /// <summary>
-    /// Holds the pointer to a native configuration and frees it once, on Dispose.
+    /// Holds the pointer to a native configuration; a subclass says how it is freed.
     /// </summary>
-    internal abstract class PlatformConfiguration : IDisposable
+    internal abstract class PlatformConfiguration
     {
         private readonly IntPtr selfPointer;
-        private bool disposed;
 
         protected PlatformConfiguration(IntPtr selfPointer)
         {
@@ -19,23 +18,9 @@ namespace GooglePlayGames.Native.PInvoke
 
         protected HandleRef SelfPtr()
         {
-            if (disposed)
-            {
-                throw new ObjectDisposedException(GetType().Name);
-            }
             return new HandleRef(this, selfPointer);
         }
 
         protected abstract void CallDispose(HandleRef selfPointer);
-
-        public void Dispose()
-        {
-            if (disposed)
-            {
-                return;
-            }
-            CallDispose(SelfPtr());
-            disposed = true;
-        }
     }
 }

@@ -70,10 +70,5 @@ namespace SimpleJSON
             }
             return node.element.ValueKind == JsonValueKind.String ? node.element.GetString() : node.element.GetRawText();
         }
-
-        public override string ToString()
-        {
-            return element.GetRawText();
-        }
     }
 }

@@ -8,12 +8,6 @@ namespace Soomla.Store
     {
         int GetVersion();
 
-        VirtualCurrency[] GetCurrencies();
-
         VirtualGood[] GetGoods();
-
-        VirtualCurrencyPack[] GetCurrencyPacks();
-
-        VirtualCategory[] GetCategories();
     }
 }

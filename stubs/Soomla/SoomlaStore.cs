@@ -61,7 +61,6 @@ namespace Soomla.Store
             if (catalog != null)
             {
                 items.AddRange(catalog.GetGoods());
-                items.AddRange(catalog.GetCurrencyPacks());
             }
             return items;
         }

@@ -9,13 +9,10 @@ namespace Soomla.Store
         protected VirtualItem(string name, string description, string itemId)
         {
             Name = name;
-            Description = description;
             ItemId = itemId;
         }
 
         public string Name { get; private set; }
-
-        public string Description { get; private set; }
 
         public string ItemId { get; private set; }
     }
@@ -65,23 +62,15 @@ namespace Soomla.Store
     /// <summary>
     /// A currency of the game.
     /// </summary>
-    public class VirtualCurrency : VirtualItem
+    public class VirtualCurrency
     {
-        public VirtualCurrency(string name, string description, string itemId)
-            : base(name, description, itemId)
-        {
-        }
     }
 
     /// <summary>
     /// An amount of currency sold as one item.
     /// </summary>
-    public class VirtualCurrencyPack : PurchasableVirtualItem
+    public class VirtualCurrencyPack
     {
-        public VirtualCurrencyPack(string name, string description, string itemId, PurchaseType purchaseType)
-            : base(name, description, itemId, purchaseType)
-        {
-        }
     }
 
     /// <summary>

@@ -8,13 +8,11 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    /// <summary>Unity's system languages (Urdu is not one of them).</summary>
+    /// <summary>Those of Unity's system languages that the game has (Urdu is not one of Unity's), and Unknown.</summary>
     public enum SystemLanguage
     {
-        Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian,
-        Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean,
-        Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian,
-        Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, Unknown
+        Arabic, Chinese, Dutch, English, French, German, Greek, Hebrew, Indonesian, Italian, Japanese, Korean,
+        Polish, Portuguese, Romanian, Russian, Spanish, Swedish, Turkish, Vietnamese, Unknown
     }
 
     /// <summary>The running app.</summary>
@@ -24,14 +22,14 @@ namespace UnityEngine
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Swiperoo");
         public static int targetFrameRate = -1;
 
-        /// <summary>The machine's language, English when it is not one of Unity's.</summary>
+        /// <summary>The machine's language, Unknown when it is not one of these.</summary>
         public static SystemLanguage systemLanguage
         {
             get
             {
                 CultureInfo c = CultureInfo.CurrentUICulture;
                 while (!c.Parent.Equals(CultureInfo.InvariantCulture) && !c.Equals(CultureInfo.InvariantCulture)) c = c.Parent;
-                return Enum.TryParse(c.EnglishName.Split(' ')[0], out SystemLanguage l) ? l : SystemLanguage.English;
+                return Enum.TryParse(c.EnglishName.Split(' ')[0], out SystemLanguage l) ? l : SystemLanguage.Unknown;
             }
         }
 

@@ -374,7 +374,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     /// <summary>The touch screen and keys, fed by the player frame by frame.</summary>
     public static class Input

@@ -79,7 +79,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -111,7 +110,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             Interlocked.Increment(ref pending);
             http.GetByteArrayAsync(url).ContinueWith(t =>
             {
@@ -122,7 +120,6 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; }
         public bool isDone => done;
         public string error { get; private set; }
         public byte[] bytes => data ?? new byte[0];

@@ -24,7 +24,6 @@ namespace UnityEngine
         public override string ToString() => name;
 
         /// <summary>Deep-clones a GameObject tree (or the tree of a component) and wakes the clone.</summary>
-        public static Object Instantiate(Object original) => Engine.Instantiate(original);
         public static T Instantiate<T>(T original) where T : Object => (T)Engine.Instantiate(original);
 
         /// <summary>Destroys at the end of this frame, or after <paramref name="t"/> seconds of game time.</summary>
@@ -48,8 +47,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -62,7 +59,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         /// <summary>Switches the object; OnEnable/OnDisable run on every behaviour below whose state changes.</summary>
         public void SetActive(bool value)
@@ -110,10 +106,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     /// <summary>A component that can be switched on and off.</summary>
@@ -135,13 +128,11 @@ namespace UnityEngine
 
         /// <summary>Runs the routine to its first yield at once, then on from frame to frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() => Engine.StopCoroutines(this);
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1 });
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
         public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 
     /// <summary>Handle of a running coroutine; yielding it waits until it has finished.</summary>

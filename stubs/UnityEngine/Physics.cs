@@ -56,7 +56,6 @@ namespace UnityEngine
         public Collider collider;
         public Vector3 point, normal;
         public float distance;
-        public Transform transform => collider.transform;
     }
 
     public static class Physics
@@ -82,8 +81,7 @@ namespace UnityEngine
         }
     }
 
-    [Flags]
-    public enum RigidbodyConstraints { None = 0, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+    public enum RigidbodyConstraints { FreezeRotation = 112 }
 
     /// <summary>A body moved by forces and gravity in the fixed step; it stops on the surface of a box it falls into.</summary>
     public class Rigidbody : Component

@@ -11,7 +11,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         bool authenticated { get; }
-        string userName { get; }
         void Authenticate(Action<bool> callback);
     }
 
@@ -33,7 +32,6 @@ namespace UnityEngine.SocialPlatforms
         protected virtual string Name => "Social";
         public ILocalUser localUser => this;
         public bool authenticated { get; protected set; }
-        public string userName => authenticated ? "Player" : "";
 
         /// <summary>Whether the sign-in service answers.</summary>
         protected virtual bool Reachable => true;
@@ -41,7 +39,7 @@ namespace UnityEngine.SocialPlatforms
         public void Authenticate(Action<bool> callback)
         {
             authenticated = Reachable;
-            Engine.Print(Name + (authenticated ? ": signed in as " + userName : ": sign-in failed, service unreachable"));
+            Engine.Print(Name + (authenticated ? ": signed in as Player" : ": sign-in failed, service unreachable"));
             callback(authenticated);
         }
 

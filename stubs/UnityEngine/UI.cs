@@ -13,7 +13,7 @@ namespace UnityEngine.UI
         Material own;
         public Color color = Color.white;
         public bool raycastTarget = true;
-        public Material material { get => own ??= new Material(); set => own = value; }
+        public Material material => own ??= new Material();
         public RectTransform rectTransform => transform as RectTransform;
     }
 
