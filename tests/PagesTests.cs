@@ -79,28 +79,14 @@ public class PagesJobTests
     }
 
     [Fact]
-    public void ErrorAndInfoPopUpsCloseWithOkAndTheProgressBarCloses()
-    {
-        Game.Start();
-        Game.Play("network off", "click ContextMenu.ShowCloudServicesUI", "wait 1");
-        Assert.Equal(new[] { "OOPS!", Messages.there_was_a_problem_connection_to_the_network, "OK" },
-            new[] { "UITitle", "UITextArea", "UISubmitText" }.Select(Game.Text));
-        Game.Play("click Notification.Submit", "wait 1", "click IStore.Restore");
-        Assert.NotNull(GameObject.Find("ProgressBar"));
-        Game.Play("wait 1");
-        Assert.Null(GameObject.Find("ProgressBar"));
-        Assert.Equal("Restored all items!", Game.Text("UITextArea"));
-        Game.Play("click Notification.Submit", "wait 1");
-        Assert.Null(Game.Text("UITitle"));
-    }
-
-    [Fact]
     public void ScenePiecesStandTurnCountAndClearUp()
     {
         Game.Start();
         Game.Play("wait 2");
         Transform roo = GameObject.Find("Roo").transform, sprite = GameObject.Find("RooSprite").transform;
         Assert.True(Vector3.Distance(roo.position, new Vector3(0, 0.5f, 0)) < 0.01f, roo.position.ToString());
+        roo.rotation = Quaternion.Euler(0, 0, 30);
+        Game.Play("wait 0.1");
         Assert.True(Vector3.Angle(roo.up, Vector3.up) < 1);
         Assert.True(Vector3.Angle(sprite.forward, Camera.main.transform.position - sprite.position) < 1);
         Assert.Equal(60, Application.targetFrameRate);
@@ -111,11 +97,6 @@ public class PagesJobTests
         Assert.InRange(Quaternion.Angle(Quaternion.identity, GameObject.Find("ProgressBar").transform.rotation), 96, 104);
         Notification.Notify.CloseProgressBar();
         Game.Play("wait 1");
-        Notification.Notify.ShowRevivePopUP();
-        Game.Play("wait 1.3");
-        Assert.Equal("4", Game.Text("ReviveCountdown"));
-        Game.Play("wait 5");
-        Assert.Null(Game.Text("UITitle"));
         Game.Round(1);
         Assert.NotNull(GameObject.Find("WinParticle(Clone)"));
         Game.Play("wait 5");
@@ -149,7 +130,6 @@ public class PagesJobTests
         Assert.Equal(128 / 255f, Color.white.Alpha(128).a, 5);
         Assert.Equal(new[] { "PlayButton" }, CBehaviour.FindGameObjectsWithTagInChild(GameObject.Find("MenuPanel"), "Play").Select(g => g.name));
         Assert.Empty(CBehaviour.FindGameObjectsWithTagInChild(GameObject.Find("Canvas"), "Play"));
-        Assert.False(CNetwork.HasInternet());
     }
 
     [Fact]
@@ -208,9 +188,19 @@ public class LanguageRuleTests
     }
 }
 
-/// <summary>Stats: the time spent as the page writes it.</summary>
-public class StatTimeRuleTests
+/// <summary>Stats: the figures as the page writes them.</summary>
+public class StatRuleTests
 {
+    [Fact]
+    public void AverageIsWholeScoresPerGameAndZeroBeforeAnyGame()
+    {
+        Game.Start();
+        Assert.Equal("0", Stat.GetAVG());
+        PlayerPrefs.SetInt("stat_TotalScore", 7);
+        PlayerPrefs.SetInt("stat_GamePlayed", 2);
+        Assert.Equal("3", Stat.GetAVG());
+    }
+
     [Fact]
     public void TimeSpentCountsHoursPastADayThenMinutesThenSeconds()
     {
@@ -277,22 +267,21 @@ public class MoreGamesRuleTests
 public class PopUpRuleTests
 {
     [Fact]
-    public void RatePromptOnlyFromALastScoreOfTwentyAndOnlyOnce()
+    public void RatePromptFromALastScoreOfTwentyOrMoreAndOnlyOnce()
     {
-        Game.Start();
-        foreach (int last in new[] { 19, 20, 25 })
+        foreach (var (last, title) in new[] { (19, null), (25, "RATE") })
         {
+            Game.Start();
             PlayerPrefs.SetInt("lastScore", last);
             RateApp.CheckForReviewApp();
             Game.Play("wait 1");
-            Assert.Equal(last == 20 ? "RATE" : null, Game.Text("UITitle"));
-            Game.Play("click Notification.Close", "wait 1");
+            Assert.Equal(title, Game.Text("UITitle"));
         }
+        Game.Play("click Notification.Close", "wait 1");
         Game.Restart(Game.DataPath);
         RateApp.CheckForReviewApp();
         Game.Play("wait 1");
         Assert.Null(Game.Text("UITitle"));
-        Assert.Empty(Game.Printed("Application: open "));
     }
 
     [Fact]

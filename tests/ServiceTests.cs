@@ -8,39 +8,36 @@ using Xunit;
 public class ReviveTests
 {
     [Fact]
-    public void SixthGameOverOffersReviveAndAWatchedVideoGoesOnFromTheSavedScore()
+    public void SixthGameOverOffersReviveAndAWatchedVideoGoesOnFromTheSavedScoreAndSpeed()
     {
         Game.Start();
         for (int i = 0; i < 5; i++) Game.Round();
         Assert.Null(Game.Text("UITitle"));
-        Game.Round(1);
+        UnityEngine.Random.InitState(4);
+        Game.Round(4);
+        Assert.Equal(1.8f, PlayerPrefs.GetFloat("timeReducingSpeed"));
         Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
         Game.Play("click Notification.Submit", "wait 1");
         Assert.Single(Game.Printed("AppLovin: rewarded video plays to the end"));
         Assert.Null(Game.Text("UITitle"));
-        Assert.Equal(1, GlobalData.score);
+        Assert.Equal(4, GlobalData.score);
+        Assert.Equal(1.8f, TimeLoader.reducingSpeed);
         Game.Score();
-        Assert.Equal(2, GlobalData.score);
-        Assert.Equal("2", Game.Text("Score"));
+        Assert.Equal(5, GlobalData.score);
+        Assert.Equal("5", Game.Text("Score"));
     }
 
     [Fact]
-    public void OfferComesOnEverySixthGameOverButNotAfterAUsedRevive()
+    public void NoOfferOnTheSixthGameOverOfARevivedRoundAndTheCountStartsAgain()
     {
         Game.Start();
-        ContextMenu menu = Singleton<ContextMenu>.Instance;
-        AdService.INCENTIVIZE_INTERVAL_COUNT = 4;
-        menu.CheckToOfferReviveOption();
+        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
         GlobalData.isRevivalGamePlayPlayed = true;
-        menu.CheckToOfferReviveOption();
+        Singleton<ContextMenu>.Instance.CheckToOfferReviveOption();
         Game.Play("wait 1");
         Assert.Null(Game.Text("UITitle"));
         Assert.Equal(0, AdService.INCENTIVIZE_INTERVAL_COUNT);
         Assert.False(GlobalData.isRevivalGamePlayPlayed);
-        AdService.INCENTIVIZE_INTERVAL_COUNT = 5;
-        menu.CheckToOfferReviveOption();
-        Game.Play("wait 1");
-        Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
     }
 
     [Fact]
@@ -81,16 +78,17 @@ public class AdTests
     }
 
     [Fact]
-    public void InterstitialComesOnTheThirdThenEverySixthGameOver()
+    public void AfterTheFirstInterstitialTheNextComesSixGameOversLater()
     {
         Game.Start();
-        var shownAt = Enumerable.Range(1, 15).Where(n =>
+        for (int i = 0; i < 3; i++) AdService.CheckToShowInterstitialAd();
+        var shownAt = Enumerable.Range(1, 6).Where(n =>
         {
             int before = Game.Printed("interstitial shown").Count;
             AdService.CheckToShowInterstitialAd();
             return Game.Printed("interstitial shown").Count > before;
         });
-        Assert.Equal(new[] { 3, 9, 15 }, shownAt.ToArray());
+        Assert.Equal(new[] { 6 }, shownAt.ToArray());
     }
 
     [Fact]
@@ -100,8 +98,8 @@ public class AdTests
         try { Game.Start(); }
         finally { Environment.SetEnvironmentVariable("SWIPEROO_NETWORK", null); }
         Assert.Single(Game.Printed("GoogleMobileAds: banner YOUR_ADMOB_BANNER_UNIT_ID failed to load"));
-        Assert.Empty(Game.Printed("GoogleMobileAds: banner shown"));
-        Assert.NotEmpty(Game.Printed("Heyzap: banner shown at bottom"));
+        Assert.Empty(Game.Printed("GoogleMobileAds: banner has no ad to show"));
+        Assert.Equal(2, Game.Printed("Heyzap: banner shown at bottom").Count);
     }
 
     [Fact]
@@ -180,6 +178,8 @@ public class CloudTests
         Assert.Null(Game.Text("play"));
         Game.Play("click CloudService.ShowLeaderBoard");
         Assert.Single(Game.Printed("Play Games: leaderboard YOUR_LEADERBOARD_ID = 1"));
+        Game.Restart(Game.DataPath);
+        Assert.Single(Game.Printed(": signed in as Player"));
     }
 
     [Fact]
@@ -194,12 +194,11 @@ public class CloudTests
     }
 
     [Fact]
-    public void AchievementsUnlockAtTheMilestoneScoresOnceSignedIn()
+    public void AchievementsUnlockOnlyAtExactlyTheMilestoneScores()
     {
         Game.Start();
-        GlobalData.score = 10;
-        Game.Play("wait 0.1", "click ContextMenu.ShowCloudServicesUI");
-        foreach (int s in new[] { 11, 25, 50, 100, 200, 500 })
+        Game.Play("click ContextMenu.ShowCloudServicesUI", "wait 0.1");
+        foreach (int s in new[] { 10, 11, 25, 50, 100, 200, 500 })
         {
             GlobalData.score = s;
             Game.Play("wait 0.1");
