@@ -308,7 +308,10 @@ public class NavigationRuleTests
         Game.Play("click Navigation.LoadLevel Stat", "wait 1", "click StatPage.Back", "wait 1", "click Navigation.LoadLevel GamePlay", "wait 1");
         Assert.Equal("GamePlay", Application.loadedLevelName);
         Assert.Equal(first, new object[] { Navigation.Instance, Localize.Instance, JSONService.Instance, Notification.Notify });
-        foreach (Type t in new[] { typeof(Navigation), typeof(Localize), typeof(JSONService), typeof(Notification) })
-            Assert.Single(Engine.objects, o => o.GetComponent(t) != null);
+        void Single<T>() => Assert.Single(Engine.objects, o => o.GetComponent<T>() != null);
+        Single<Navigation>();
+        Single<Localize>();
+        Single<JSONService>();
+        Single<Notification>();
     }
 }

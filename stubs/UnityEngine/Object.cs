@@ -87,7 +87,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         public T GetComponentInChildren<T>() => transform.Descendants().Select(t => t.gameObject.GetComponent<T>()).FirstOrDefault(c => c != null);
 
         /// <summary>The first active object of that name.</summary>
