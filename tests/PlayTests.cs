@@ -17,11 +17,11 @@ file static class Player
     public static float Bar => M.timeLoader.fillAmount;
     public static GameObject Face => M.rootArrowObjects.Single(f => f.GetComponent<Arrows>().arrows.Any(a => a.activeSelf));
 
-    /// <summary>A first start with the phone in that language.</summary>
-    public static void Start(string culture = "en-US")
+    /// <summary>A first start with the phone in English.</summary>
+    public static void Start()
     {
         CultureInfo was = CultureInfo.CurrentUICulture;
-        CultureInfo.CurrentUICulture = new CultureInfo(culture);
+        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         try { Game.Start(); } finally { CultureInfo.CurrentUICulture = was; }
     }
 
