@@ -91,18 +91,22 @@ public class AdService : MonoBehaviour
     {
         #if UNITY_ANDROID
         AppLovin.SetUnityAdListener(gameObject.name);
-        Vungle.onAdFinishedEvent += OnAdFinishedEvent;    
         #endif
+        Vungle.onAdFinishedEvent += OnAdFinishedEvent;    
        
-        interstitial.AdClosed += OnInterstitalAdClosed;
-        interstitial.AdFailedToLoad += OnAdFailedToLoad;        
         Heyzap.HZInterstitialAd.adDisplayListener += OnAdFinishedEvent;
     }
 
     private void FetchAdMobInterstitalAd()
     {
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(ADMOB_INTERSTITIAL_UID);
         interstitial.LoadAd(new AdRequest.Builder().Build());   
+        interstitial.AdClosed += OnInterstitalAdClosed;
+        interstitial.AdFailedToLoad += OnAdFailedToLoad;        
     }
 
     public static bool IsVideoAvailable()
@@ -167,7 +171,6 @@ public class AdService : MonoBehaviour
     {
         if (!IStore.CheckItem(PurchaseID.ItemID.removead.ToString()))
         {
-            Heyzap.HZBannerAd.ShowWithOptions(hzBanner);
             if (hzBannerShow)
             {
                 Heyzap.HZBannerAd.ShowWithOptions(hzBanner);
@@ -304,10 +307,6 @@ public class AdService : MonoBehaviour
         if (ev.Contains("USERCLOSEDEARLY"))
         {
             VideoFinishedFully(false);
-        }
-        else if (ev.Contains("VIDEOSTOPPED"))
-        {
-            VideoFinishedFully(true);
         }
     }
 }

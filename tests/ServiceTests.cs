@@ -19,6 +19,7 @@ public class ReviveTests
         Assert.Equal("RESUME GAME?", Game.Text("UITitle"));
         Game.Play("click Notification.Submit", "wait 1");
         Assert.Single(Game.Printed("AppLovin: rewarded video plays to the end"));
+        Assert.Equal(7, PlayerPrefs.GetInt("stat_GamePlayed"));
         Assert.Null(Game.Text("UITitle"));
         Assert.Equal(4, GlobalData.score);
         Assert.Equal(1.8f, TimeLoader.reducingSpeed);
@@ -57,6 +58,7 @@ public class ReviveTests
         Assert.Equal("OOPS!", Game.Text("UITitle"));
         Assert.Equal("Video cancelled - No bonus life acquired", Game.Text("UITextArea"));
         Assert.False(GlobalData.isInGamePlay);
+        Assert.Equal(0, PlayerPrefs.GetInt("stat_GamePlayed"));
     }
 }
 
@@ -69,6 +71,7 @@ public class AdTests
         Game.Start();
         Assert.Single(Game.Printed("Soomla: store initialised"));
         Assert.Single(Game.Printed("GoogleMobileAds: banner shown at bottom"));
+        Assert.Empty(Game.Printed("Heyzap: banner shown"));
         Game.Round();
         Game.Round();
         Assert.Empty(Game.Printed("interstitial shown"));
@@ -92,14 +95,18 @@ public class AdTests
     }
 
     [Fact]
-    public void BannerFallsBackToHeyzapWhenAdMobFailsToLoad()
+    public void BannerFallsBackToHeyzapAndTheInterstitialIsFetchedAgainWhenAdMobFailsToLoad()
     {
         Environment.SetEnvironmentVariable("SWIPEROO_NETWORK", "off");
         try { Game.Start(); }
         finally { Environment.SetEnvironmentVariable("SWIPEROO_NETWORK", null); }
         Assert.Single(Game.Printed("GoogleMobileAds: banner YOUR_ADMOB_BANNER_UNIT_ID failed to load"));
         Assert.Empty(Game.Printed("GoogleMobileAds: banner has no ad to show"));
-        Assert.Equal(2, Game.Printed("Heyzap: banner shown at bottom").Count);
+        Assert.Single(Game.Printed("Heyzap: banner shown at bottom"));
+        AdService.InitInterstitialAd();
+        AdService.InitInterstitialAd();
+        Assert.Equal(3, Game.Printed("interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID created").Count);
+        Assert.Equal(2, Game.Printed("interstitial YOUR_ADMOB_INTERSTITIAL_UNIT_ID destroyed").Count);
     }
 
     [Fact]

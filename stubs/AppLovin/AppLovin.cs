@@ -47,6 +47,7 @@ public static class AppLovin
         }
         videoReady = false;
         Engine.Print(WatchToEnd ? "AppLovin: rewarded video plays to the end" : "AppLovin: rewarded video plays and is closed early");
+        Send("VIDEOSTOPPED");
         Send(WatchToEnd ? "REWARDAPPROVED" : "USERCLOSEDEARLY");
         Send("HIDDENREWARDED");
     }

@@ -50,5 +50,11 @@ namespace GoogleMobileAds.Android
             Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " closed");
             listener.FireAdClosed();
         }
+
+        public void DestroyInterstitialAd()
+        {
+            loaded = false;
+            Engine.Print("GoogleMobileAds: interstitial " + adUnitId + " destroyed");
+        }
     }
 }

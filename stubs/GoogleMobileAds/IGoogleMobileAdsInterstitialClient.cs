@@ -15,5 +15,7 @@ namespace GoogleMobileAds.Common
         bool IsLoaded();
 
         void ShowInterstitial();
+
+        void DestroyInterstitialAd();
     }
 }

@@ -30,5 +30,10 @@ namespace GoogleMobileAds.Api
         {
             client.ShowInterstitial();
         }
+
+        public void Destroy()
+        {
+            client.DestroyInterstitialAd();
+        }
     }
 }
