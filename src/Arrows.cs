@@ -39,8 +39,9 @@ public class Arrows : MonoBehaviour
 		if (Singleton<Difficulty>.Instance.wrongDirectionFrequency.ContainsKey (GlobalData.score)) {
 			GlobalData.wrongDirectionFrequency = Singleton<Difficulty>.Instance.wrongDirectionFrequency [GlobalData.score];
 		}
-		// Range(1, 3) yields 1 or 2, so a face has a 50% chance of flipped arrows.
-		return Random.Range (1, 3) == 1? true : false;
+		// Range(1, frequency+1) yields 1..frequency, so a face has flipped arrows one time in
+		// frequency: one in 4 at first, one in 2 from score 3.
+		return Random.Range (1, GlobalData.wrongDirectionFrequency+1) == 1? true : false;
 	}
 
 	private void GetMaxArrowForWrongDirection() {
@@ -86,10 +87,10 @@ public class Arrows : MonoBehaviour
 	}
 
 	private void ShowArrow(int index, bool rightDirection = true) {
-		arrows[index].SetActive(true);
 		if (!rightDirection) {
 			TriggerForWrongDirection (arrows [index]);
 		}
+		arrows[index].SetActive(true);
 	}
 		
 

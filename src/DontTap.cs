@@ -34,9 +34,8 @@ public class DontTap : MonoBehaviour {
 			// Then zoom out for 0.1 seconds
 			StartCoroutine(Action.ZoomTo(gameObject, new Vector2(
 				1.0f, 1.0f), 0.1f));
-			// One frame after the zoom-out starts, the next zoom-in begins, which gives a fast
-			// pulse.
-			yield return null;
+			// The next zoom-in begins once the zoom-out has finished.
+			yield return Wait.POINT_ONE_SECOND;
 		}
 	}
 }

@@ -189,6 +189,21 @@ public class PlayRuleTests
     }
 
     [Fact]
+    public void AnArrowChosenToPointTheWrongWayTurnsAsItShows()
+    {
+        Player.Begin(2);
+        int turned = 0;
+        Player.Until(() =>
+        {
+            Arrow[] shown = Player.Face.GetComponent<Arrows>().arrows.Where(a => a.activeSelf).Select(a => a.GetComponent<Arrow>()).ToArray();
+            Assert.DoesNotContain(shown, a => a.triggerToShowWrongDirection);
+            turned += shown.Count(a => a.arrowSign.ToString() != a.name);
+            return GlobalData.score >= 10;
+        });
+        Assert.True(turned > 0);
+    }
+
+    [Fact]
     public void FingerDownGivesTheTimerGraceUntilTheSwipe()
     {
         Player.Begin(20);
@@ -219,8 +234,7 @@ public class PlayRuleTests
         Player.Until(() => Player.AllFour);
         Assert.Equal("!DONT SWIPE", Game.Text("DontTap"));
         Assert.Single(Game.Printed("Sound: dontTap"));
-        Game.Play("wait 0.05");
-        Assert.True(GameObject.Find("DontTap").transform.localScale.x > 1.1f);
+        Assert.Contains(Enumerable.Range(0, 12), _ => { Game.Play("wait 0.02"); return GameObject.Find("DontTap").transform.localScale.x > 1.1f; });
         Player.Begin(10);
         Player.Until(() => Player.AllFour && GlobalData.score >= 3);
         int score = GlobalData.score;
