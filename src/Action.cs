@@ -35,14 +35,14 @@ public class Action : MonoBehaviour {
 	public static IEnumerator FadeTo(GameObject obj, float aValue, float aTime)
 	{
 	    float alpha = obj.GetComponent<SpriteRenderer> ().color.a;
-	    // The last step where t is still below 1 is the final one, so the target alpha may not be
-	    // reached exactly.
+	    // The last step where t is still below 1 ends the loop, so the target alpha is set after it.
 	    for (float t = 0.0f; t < 1.0f; t += Time.deltaTime/aTime)
 	    {
 	        Color newColor = new Color(1,1,1,Mathf.Lerp(alpha,aValue,t));
 	        obj.GetComponent<SpriteRenderer>().color = newColor;
 	        yield return null;
 	    }
+	    obj.GetComponent<SpriteRenderer>().color = new Color(1,1,1,aValue);
 	}
 	
 	public static IEnumerator FadeTo(ParticleSystem obj, float aValue, float aTime)
@@ -53,6 +53,7 @@ public class Action : MonoBehaviour {
 	        obj.startColor = new Color(1,1,1,Mathf.Lerp(alpha,aValue,t));
 	        yield return null;
 	    }
+	    obj.startColor = new Color(1,1,1,aValue);
 	}
 	
 	public static IEnumerator FadeTo(UnityEngine.UI.Text text, float aValue, float duration)
@@ -63,6 +64,7 @@ public class Action : MonoBehaviour {
 	        text.color = new Color(text.color.r,text.color.g,text.color.b,Mathf.Lerp(alpha,aValue,t));
 	        yield return null;
 	    }
+	    text.color = new Color(text.color.r,text.color.g,text.color.b,aValue);
 	}
 	
 	public static IEnumerator FadeTo(UnityEngine.UI.Image image, float aValue, float duration)
@@ -73,6 +75,7 @@ public class Action : MonoBehaviour {
 	        image.color = new Color(image.color.r, image.color.g, image.color.b, Mathf.Lerp(alpha, aValue,t));
 	        yield return null;
 	    }
+	    image.color = new Color(image.color.r, image.color.g, image.color.b, aValue);
 	}
 	
 	public static IEnumerator ZoomTo (GameObject gameObject, Vector3 scale, float duration)
@@ -88,7 +91,7 @@ public class Action : MonoBehaviour {
 	
 	public static void RotateAgainstTarget(GameObject obj, GameObject target)
 	{
-		Quaternion newRotation = Quaternion.LookRotation (obj.transform.position + target.transform.position, Vector3.forward);
+		Quaternion newRotation = Quaternion.LookRotation (obj.transform.position - target.transform.position, Vector3.forward);
 		newRotation.x = 0.0f;
 		newRotation.y = 0.0f;
 		obj.transform.rotation = Quaternion.Slerp(obj.transform.rotation,  newRotation, Time.deltaTime * 8.0f);
@@ -170,14 +173,13 @@ public class Action : MonoBehaviour {
 			x *= magnitude * damper;
 			y *= magnitude * damper;
 			
-			g.transform.localPosition = new Vector3(x, y, originalCamPos.z);
+			g.transform.localPosition = new Vector3(originalCamPos.x + x, originalCamPos.y + y, originalCamPos.z);
 			
 			yield return null;
 		}
 		
-		// Lerp with t = duration; for durations of 1 or more this snaps back to the original
-		// position.
-		g.transform.localPosition = Vector3.Lerp(g.transform.localPosition, originalCamPos, duration);
+		// Snaps back to the original position, whatever the duration.
+		g.transform.localPosition = originalCamPos;
 		yield return null;
 	}
 }

@@ -60,10 +60,10 @@ public class MoreGames : MonoBehaviour {
 				string imageName = (string)moreGames[i][2];
 				CreateItem(url, imageName);
 			}
-			// Success is reported on the last index; an empty list never calls success, so Init is
-			// not run.
+			// Success is reported on the last index, and only once two cells exist for Init to read;
+			// an empty list never calls success, so Init is not run.
 			if(i == moreGames.Count-1) {
-				success(true);
+				success(gamesList.Count > 1);
 			}
 		}
 	}

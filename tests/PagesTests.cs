@@ -108,23 +108,23 @@ public class PagesJobTests
     {
         Game.Start();
         ContextMenu host = Game.Find<ContextMenu>();
-        GameObject logo = GameObject.Find("Logo"), camera = Camera.main.gameObject;
+        GameObject logo = GameObject.Find("Logo"), button = GameObject.Find("StatsButton");
         Image panel = GameObject.Find("Panel").GetComponent<Image>();
         host.StartCoroutine(Action.Move(logo, new Vector3(10, 20, 0), 0.2f));
         host.StartCoroutine(Action.ZoomTo(logo, new Vector3(2, 2, 1), 0.2f));
         host.StartCoroutine(Action.RotateTo(logo, new Vector3(0, 0, 90), 0.2f));
         host.StartCoroutine(Action.FadeTo(panel, 0, 0.2f));
-        Vector3 start = camera.transform.localPosition;
-        host.StartCoroutine(Action.DoShake(camera, 0.5f, 0.2f, 3));
+        Vector3 start = button.transform.localPosition;
+        host.StartCoroutine(Action.DoShake(button, 0.5f, 0.2f, 3));
         Game.Play("wait 0.3");
-        Assert.NotEqual(start, camera.transform.localPosition);
+        Assert.InRange(Vector3.Distance(start, button.transform.localPosition), 0.001f, 0.3f);
         host.StartCoroutine(Action.RotateBy(logo, new Vector3(0, 0, 45), 0.2f));
         Game.Play("wait 0.5");
         Assert.Equal(new Vector3(10, 20, 0), logo.transform.localPosition);
         Assert.Equal(new Vector3(2, 2, 1), logo.transform.localScale);
         Assert.True(Quaternion.Angle(logo.transform.rotation, Quaternion.Euler(0, 0, 135)) < 0.5f);
         Assert.InRange(panel.color.a, 0, 0.05f);
-        Assert.True(Vector3.Distance(start, camera.transform.localPosition) < 0.01f);
+        Assert.Equal(start, button.transform.localPosition);
         Assert.Equal(90, CMath.GetAngle(Vector3.forward, Vector3.right), 3);
         Assert.Equal(-90, CMath.GetAngle(Vector3.right, Vector3.forward), 3);
         Assert.Equal(128 / 255f, Color.white.Alpha(128).a, 5);
@@ -246,6 +246,18 @@ public class MoreGamesRuleTests
         }
         Assert.Equal(File.ReadAllText(Path.Combine(folder, "common", "more.php")), File.ReadAllText(json));
         Assert.True(File.Exists(Path.Combine(cache, "_ActiveDir", "tiltrun.png")));
+    }
+
+    [Fact]
+    public void ListWithOneOtherGameShowsItsOneCard()
+    {
+        Game.Start();
+        Game.Play("wait 0.5");
+        string json = Path.Combine(Game.DataPath, "_MoreGames", "games.json");
+        File.WriteAllText(json, string.Join("\n", File.ReadLines(json).Take(2)).TrimEnd(',') + "]}");
+        Game.Play("click Navigation.LoadLevel MoreGames", "wait 1", "tap 540 960");
+        Assert.Single(GameObject.Find("SlideView").transform.Cast<Transform>());
+        Assert.Equal(new[] { "Application: open https://play.google.com/store/apps/details?id=com.example.hoppity" }, Game.Printed("Application: open "));
     }
 
     [Fact]
