@@ -22,6 +22,18 @@ public class IStoreEvents : MonoBehaviour {
 			SoomlaStore.Initialize(new IStoreCredits ());
 	}
 
+	/// <summary>
+	/// The handlers added in Start go with this instance, so a reloaded scene's copy adds its own.
+	/// </summary>
+	void OnDestroy ()
+	{
+		StoreEvents.OnSoomlaStoreInitialized -= OnSoomlaStoreInitialized;
+		StoreEvents.OnItemPurchaseStarted -= OnItemPurchaseStarted;
+		StoreEvents.OnItemPurchased -= OnItemPurchased;
+		StoreEvents.OnMarketPurchaseCancelled -= OnMarketPurchaseCancelled;
+		StoreEvents.OnUnexpectedStoreError -= OnUnexpectedStoreError;
+	}
+
 	public void InitializeRestoreTransactionEvents() 
 	{
 		// The static flag keeps restore handlers from being added twice across instances.

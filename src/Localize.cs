@@ -4,6 +4,7 @@ using System.Text;
 using System.IO;
 using System.Linq.Expressions;
 using System;
+using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Single persistent instance that loads "Languages/&lt;name&gt;" from Resources into a key-to-text
@@ -190,7 +191,7 @@ public class Localize : MonoBehaviour
 
     public string GetTextWithVariableKey(string key)
     {
-        string variableKey = GetMemberName(() => key);
+        string variableKey = key;
         Debug.Log(variableKey);
         return currentLanguageKeyPair[variableKey];
     }
@@ -203,9 +204,9 @@ public class Localize : MonoBehaviour
         return currentLanguageKeyPair.ContainsKey(key) ? currentLanguageKeyPair[key] : string.Empty;
     }
 
-    public static string GetVariablesName(string variable)
+    public static string GetVariablesName(string variable, [CallerArgumentExpression("variable")] string expression = null)
     {
-        return GetMemberName(() => variable);
+        return expression.Substring(expression.LastIndexOf('.') + 1);
     }
 
     /// <summary>

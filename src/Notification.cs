@@ -87,8 +87,8 @@ public class Notification : MonoBehaviour
 		CAnalytics.Report ("Swiperoo - Revival Game Play");
 		videoAdIcon.gameObject.SetActive (true);
 		UITitle.text = Localize.Instance.GetTextValue(Localize.GetMemberName (() => Messages.resume_game));
-		// The body text is hidden for the revive dialog. ClosePopUp and ShowRevivalAd turn it and
-		// the timer back on for the next pop-up.
+		// The body text is hidden for the revive dialog. ClosePopUp and ShowRevivalAd turn it back
+		// on and hide the timer and the video icon for the next pop-up.
 		UITextArea.gameObject.SetActive (false);
 		UICancel.gameObject.SetActive(true); 
 		UISubmit.gameObject.SetActive(true);      
@@ -211,6 +211,7 @@ public class Notification : MonoBehaviour
 		isShowing = false; 
 		UITextArea.gameObject.SetActive (true);
 		reviveTimer.SetActive (false);
+		videoAdIcon.gameObject.SetActive (false);
 		isClicked = false;
 		yield return null;
 	} 
