@@ -8,8 +8,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 to 17 and 19, each played through the start as a player would.</summary>
-public class PagesJobTests
+/// <summary>Settings, languages, stats, more games, rate, pop-ups, scene pieces, helpers and navigation, each
+/// played through the start as a player would.</summary>
+public class PagesTests
 {
     [Fact]
     public void SettingsMusicOffIsRememberedAndSilent()

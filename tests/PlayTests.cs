@@ -62,8 +62,8 @@ file static class Player
     }
 }
 
-/// <summary>Jobs 1 to 5 of JOBS.md, each played through the start.</summary>
-public class PlayJobTests
+/// <summary>Start, play, lose, difficulty, pause and back, each played through the start.</summary>
+public class PlayTests
 {
     [Fact]
     public void StartShowsTheMenuAndReportsIt()
@@ -163,7 +163,7 @@ public class PlayJobTests
     }
 }
 
-/// <summary>The rules and branches jobs 1 to 5 rest on, played through the start.</summary>
+/// <summary>The rules and branches that play rests on, played through the start.</summary>
 public class PlayRuleTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using Soomla.Store;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 6: the revive offer after a game over and the rewarded video.</summary>
+/// <summary>The revive offer after a game over and the rewarded video.</summary>
 public class ReviveTests
 {
     [Fact]
@@ -62,7 +62,7 @@ public class ReviveTests
     }
 }
 
-/// <summary>Job 7: the banner and the interstitials.</summary>
+/// <summary>The banner and the interstitials.</summary>
 public class AdTests
 {
     [Fact]
@@ -122,7 +122,7 @@ public class AdTests
     }
 }
 
-/// <summary>Job 8: the remove-ads purchase and restore.</summary>
+/// <summary>The remove-ads purchase and restore.</summary>
 public class StoreTests
 {
     const string PurchaseError = "There was a problem during purchase! Please try again.";
@@ -170,7 +170,7 @@ public class StoreTests
     }
 }
 
-/// <summary>Job 9: Play Games sign-in, leaderboard and achievements.</summary>
+/// <summary>Play Games sign-in, leaderboard and achievements.</summary>
 public class CloudTests
 {
     [Fact]
@@ -217,7 +217,7 @@ public class CloudTests
     }
 }
 
-/// <summary>Job 18: each screen is reported to analytics.</summary>
+/// <summary>Each screen is reported to analytics.</summary>
 public class AnalyticsTests
 {
     [Fact]
