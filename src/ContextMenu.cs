@@ -63,10 +63,10 @@ public class ContextMenu : MonoBehaviour
 			// writes the new value, or the celebration never shows.
 			if(GlobalData.score > PlayerPrefs.GetInt("highScore"))
 			{
-				GameObject partcile = (GameObject) Instantiate(Singleton<Manage>.Instance.winParticle);
-				partcile.transform.parent = Singleton<Manage>.Instance.winParticleSpawner.transform;
-				partcile.transform.localPosition = Vector3.zero;
-				partcile.transform.localRotation = Quaternion.Euler(Vector3.zero);
+				GameObject particle = Instantiate(Singleton<Manage>.Instance.winParticle);
+				particle.transform.parent = Singleton<Manage>.Instance.winParticleSpawner.transform;
+				particle.transform.localPosition = Vector3.zero;
+				particle.transform.localRotation = Quaternion.Euler(Vector3.zero);
 				
 				SoundManager.PlaySound(Singleton<SoundManager>.Instance.cheerSound);
 				

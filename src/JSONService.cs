@@ -79,7 +79,7 @@ public class JSONService : MonoBehaviour {
 			for(int i = 0; i < swiperooData.Count; i++) {
 				// Each entry is read by position: index 1 is the game id, 2 the image name, 3 the
 				// store URL.
-				string imageName = (string)swiperooData[i][2];
+				string imageName = swiperooData[i][2];
 				StartCoroutine(DownloadImage(imageName, done => {
 					if(done) {
 						progress++;
@@ -101,7 +101,7 @@ public class JSONService : MonoBehaviour {
 				if(json != string.Empty) {
 					JSONNode swiperooData = JSON.Parse(json)["moreGames"];
 					for(int i = 0; i < swiperooData.Count; i++) {
-						string imageName = (string)swiperooData[i][2];
+						string imageName = swiperooData[i][2];
 						StartCoroutine(DownloadImage(imageName, done => {
 							if(done) {
 								progress++;
@@ -150,7 +150,7 @@ public class JSONService : MonoBehaviour {
 	/// <param name="jsonNode">JSON data</param>
 	/// <returns>Returns URL</returns>
 	public static string GetURL(JSONNode jsonNode) {
-		return (string)jsonNode[3];
+		return jsonNode[3];
 	}
 
 	/// <summary>

@@ -162,11 +162,11 @@ public class Manage : MonoBehaviour
 
     public void ShowWiningParticle()
     {
-        GameObject __winParticle = (GameObject)Instantiate(winParticle.gameObject);
-        __winParticle.transform.parent = winParticleSpawner.transform;
-        __winParticle.transform.localRotation = Quaternion.Euler(Vector3.zero);
-        __winParticle.transform.localPosition = Vector3.zero;
-        _winParticle = __winParticle;
+        GameObject particle = Instantiate(winParticle);
+        particle.transform.parent = winParticleSpawner.transform;
+        particle.transform.localRotation = Quaternion.Euler(Vector3.zero);
+        particle.transform.localPosition = Vector3.zero;
+        _winParticle = particle;
     }
 
     /// <summary>

@@ -54,10 +54,10 @@ public class MoreGames : MonoBehaviour {
 		// A game whose id equals BUILD_ID is left out, so this game never lists itself.
 		JSONNode moreGames = JSON.Parse(jsonString)["moreGames"];
 		for(int i = 0; i < moreGames.Count; i++) {
-			string gameId = (string)moreGames[i][1];
+			string gameId = moreGames[i][1];
 			if(gameId != BUILD_ID) {
 				string url = JSONService.GetURL(moreGames[i]);
-				string imageName = (string)moreGames[i][2];
+				string imageName = moreGames[i][2];
 				CreateItem(url, imageName);
 			}
 			// Success is reported on the last index, and only once two cells exist for Init to read;
@@ -74,7 +74,7 @@ public class MoreGames : MonoBehaviour {
 	/// <param name="url">App URL</param>
 	/// <param name="imageName">Image name</param>
 	void CreateItem(string url, string imageName) {
-		GameObject go = (GameObject)Instantiate(cell);
+		GameObject go = Instantiate(cell);
 		// Parented with the transform setter, so the world position kept from instantiation is
 		// overwritten by the localPosition on the next line.
 		go.transform.parent = slideView.transform;

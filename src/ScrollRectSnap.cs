@@ -99,7 +99,7 @@ public class ScrollRectSnap : MonoBehaviour {
 	void CreatePagination() {
 		// Instantiate dots for the card
 		for(int i = 0; i < count; i++) {
-			GameObject go = (GameObject)Instantiate(dot);
+			GameObject go = Instantiate(dot);
 			go.transform.parent = pagination.transform;
 			paginationDots.Add(go);
 		}

@@ -47,7 +47,7 @@ public class SwipeEffectsPool : MonoBehaviour {
 		// Initialize given no of effects
 		for (int i = 0; i < minPoolObject; i++)
 		{
-			GameObject obj = (GameObject)Instantiate(arrowEffect);
+			GameObject obj = Instantiate(arrowEffect);
 			obj.transform.parent = rootObj.transform;
 			obj.transform.localPosition = Vector3.zero;
 			obj.transform.rotation = Quaternion.Euler(Vector3.zero);
@@ -79,7 +79,7 @@ public class SwipeEffectsPool : MonoBehaviour {
 		// If can grow, instantiate new object
 		if (willGrow)
 		{
-			GameObject obj = (GameObject)Instantiate(arrowEffect);
+			GameObject obj = Instantiate(arrowEffect);
 			obj.transform.parent = rootObj.transform;
 			obj.transform.localPosition = Vector3.zero;
 			obj.transform.rotation = Quaternion.Euler(Vector3.zero);
