@@ -113,12 +113,11 @@ public class Action : MonoBehaviour {
 	public static IEnumerator RotateTo(GameObject obj, Quaternion target, float duration)
     {
         Quaternion startRotation = obj.transform.rotation;
-        Quaternion targetRotation = target;
         float t = 0.0f;
         while(t < 1.0f)
         {
             t += Time.deltaTime/duration;
-            obj.transform.rotation = Quaternion.Slerp(startRotation, targetRotation, t);
+            obj.transform.rotation = Quaternion.Slerp(startRotation, target, t);
             yield return null;
         }
     }

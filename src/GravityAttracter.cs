@@ -10,7 +10,6 @@ public class GravityAttracter : MonoBehaviour
 	public void Attract(Transform body)
 	{
 		Vector3 gravityUp  = (body.position - transform.position).normalized;
-		Vector3 localUp = body.up;
 
 		// With gravity at -10, a body above the centre gets 10 units of force pointing down.
 		body.GetComponent<Rigidbody>().AddForce(gravityUp * gravity);

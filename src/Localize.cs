@@ -191,9 +191,8 @@ public class Localize : MonoBehaviour
 
     public string GetTextWithVariableKey(string key)
     {
-        string variableKey = key;
-        Debug.Log(variableKey);
-        return currentLanguageKeyPair[variableKey];
+        Debug.Log(key);
+        return currentLanguageKeyPair[key];
     }
 
     /// <summary>

@@ -12,8 +12,7 @@ public class RateApp : MonoBehaviour
     {
         if (PlayerPrefs.GetInt(REVIEW_KEY) == 0)
         {
-            int __lastScore = ScoreManager.GetLastScore();
-            if (__lastScore >= 20)
+            if (ScoreManager.GetLastScore() >= 20)
             {
                 ShowReview();
             }

@@ -73,8 +73,7 @@ public class ScrollRectSnap : MonoBehaviour {
 		// 200-pixel steps.
 		xPadding = iView.texture.width / 1.5f;
 		SetPadding();
-		int imgLength = items.Length;
-		distance = new float[imgLength];
+		distance = new float[items.Length];
 		// Step size between neighbouring items, taken from the first two after SetPadding has
 		// spaced them.
 		itemDistance = (int)Mathf.Abs(items[1].GetComponent<RectTransform>().
