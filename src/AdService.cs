@@ -131,7 +131,7 @@ public class AdService : MonoBehaviour
         {
             VideoFinishedFully(true);
         }
-        else if (!args.IsCompletedView)
+        else
         {
             VideoFinishedFully(false);
         }

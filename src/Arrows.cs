@@ -41,7 +41,7 @@ public class Arrows : MonoBehaviour
 		}
 		// Range(1, frequency+1) yields 1..frequency, so a face has flipped arrows one time in
 		// frequency: one in 4 at first, one in 2 from score 3.
-		return Random.Range (1, GlobalData.wrongDirectionFrequency+1) == 1? true : false;
+		return Random.Range (1, GlobalData.wrongDirectionFrequency+1) == 1;
 	}
 
 	private void GetMaxArrowForWrongDirection() {
@@ -118,7 +118,7 @@ public class Arrows : MonoBehaviour
 			return true; 
 		}
 		int rand=Random.Range (1, y+1);
-		return  rand <= x ? true : false;
+		return rand <= x;
 	}
 
 	private void Show2Arrow() {

@@ -94,13 +94,13 @@ public class CloudService : MonoBehaviour {
     }
 
     private static bool IsAchievementAlreadyUnlocked(string id) {
-        return PlayerPrefs.GetInt(id) == 1 ? true : false;
+        return PlayerPrefs.GetInt(id) == 1;
     }
 
     private static bool IsAlreadyLoggedIn()
     {
         // A missing key reads as 0, so on first launch there is no automatic sign-in.
-        return PlayerPrefs.GetInt(IS_LOGGED_IN) == 1 ? true : false;
+        return PlayerPrefs.GetInt(IS_LOGGED_IN) == 1;
     }
 
     private static void IsAlreadyLoggedIn(bool loggedIn)
