@@ -3,7 +3,7 @@ using UnityEngine;
 public class CONSTANT
 {
 	/// <summary>
-	/// Must match the scene name in the build. Navigation.Back also uses the literal "GamePlay".
+	/// Must match the scene name in the build.
 	/// </summary>
 	public const string GAME_PLAY_SCENE = "GamePlay";
 	/// <summary>

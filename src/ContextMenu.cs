@@ -55,7 +55,7 @@ public class ContextMenu : MonoBehaviour
 			CheckToOfferReviveOption();
 
 			
-			CAnalytics.Report ("Swiperoo - Game Over");
+			CAnalytics.Report (CAnalytics.GAME_OVER_SCENE);
 			RateApp.CheckForReviewApp();
 			rawFaulty.material.mainTexture = GlobalData.faultyTex;
 			
@@ -86,7 +86,7 @@ public class ContextMenu : MonoBehaviour
 			gameOverItemRoot.SetActive (false);
 			logo.SetActive (true);
 			
-			CAnalytics.Report ("Swiperoo - Menu");
+			CAnalytics.Report (CAnalytics.MENU_SCENE);
 			CheckToRemoveAdButton();
 		}
 	}

@@ -72,10 +72,10 @@ public class Difficulty : MonoBehaviour
 				}
 				isExecuted=true;
 				
-				// The current speed is saved and replaced by 3 for this round, and Change restores
-				// it.
+				// The current speed is saved and replaced by timeReducingSpeed for this round, and
+				// Change restores it.
 				tempTimeLoader=TimeLoader.reducingSpeed;
-				TimeLoader.reducingSpeed=3f;
+				TimeLoader.reducingSpeed=timeReducingSpeed;
 				StartCoroutine(Change());
 			}
 		

@@ -7,6 +7,6 @@ public class LanguagePage : MonoBehaviour
 	void Start()
 	{
 		// Logs that the language screen was opened.
-		CAnalytics.Report ("Swiperoo - Language");
+		CAnalytics.Report (CAnalytics.LANGUAGE_SCENE);
 	}
 }

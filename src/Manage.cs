@@ -42,7 +42,7 @@ public class Manage : MonoBehaviour
         Singleton<Stat>.Instance.CountSeconds();
         Stat.SetGamePlayCounts();        
 
-        CAnalytics.Report("Swiperoo - Game Play");
+        CAnalytics.Report(CAnalytics.GAME_PLAY_SCENE);
         Singleton<ContextMenu>.Instance.Hide(Singleton<ContextMenu>.Instance.menuPanel);
         Singleton<ContextMenu>.Instance.Hide(Singleton<ContextMenu>.Instance.gameOverPanels);
         Singleton<ContextMenu>.Instance.HideLogo();
@@ -80,7 +80,7 @@ public class Manage : MonoBehaviour
         // Counts this game over toward the interstitial interval, which may show an ad before the
         // scene reloads.
         AdService.CheckToShowInterstitialAd();
-        Navigation.Instance.LoadLevel("GamePlay");
+        Navigation.Instance.LoadLevel(CONSTANT.GAME_PLAY_SCENE);
         yield return null;
     }
 
@@ -88,12 +88,12 @@ public class Manage : MonoBehaviour
     {
         GlobalData.isGameOver = false;
         GlobalData.isInGamePlay = false;
-        Navigation.Instance.LoadLevel("GamePlay");
+        Navigation.Instance.LoadLevel(CONSTANT.GAME_PLAY_SCENE);
     }
 
     public void GoToCharacterPage()
     {
-        Navigation.Instance.LoadLevel("GamePlay");
+        Navigation.Instance.LoadLevel(CONSTANT.GAME_PLAY_SCENE);
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public class Manage : MonoBehaviour
         Singleton<Stat>.Instance.CountSeconds();
         Stat.SetGamePlayCounts();
 
-        CAnalytics.Report("Swiperoo - Game Play");
+        CAnalytics.Report(CAnalytics.GAME_PLAY_SCENE);
         
         Singleton<ContextMenu>.Instance.Hide(Singleton<ContextMenu>.Instance.menuPanel);
         Singleton<ContextMenu>.Instance.Hide(Singleton<ContextMenu>.Instance.gameOverPanels);

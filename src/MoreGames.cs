@@ -34,7 +34,7 @@ public class MoreGames : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		// Report the screen to analytics
-		CAnalytics.Report ("Swiperoo - More Games");
+		CAnalytics.Report (CAnalytics.MORE_GAME_SCENE);
 		// Parse the JSON string acquired from the cached file
 		ParseJSON(JSONService.GetJSONFromResources(), success => {
 			// If succeeded, set view gameObject through scroll rect snap

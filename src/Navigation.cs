@@ -57,7 +57,7 @@ public class Navigation : MonoBehaviour {
 		if(Singleton<ContextMenu>.Instance)
 			Singleton<ContextMenu>.Instance.Back();
 		else
-			LoadLevel("GamePlay");
+			LoadLevel(CONSTANT.GAME_PLAY_SCENE);
 	}
 	
 	

@@ -84,7 +84,7 @@ public class Notification : MonoBehaviour
 
 	public void ShowRevivePopUP()
 	{
-		CAnalytics.Report ("Swiperoo - Revival Game Play");
+		CAnalytics.Report (CAnalytics.REVIVIAL_SCENE);
 		videoAdIcon.gameObject.SetActive (true);
 		UITitle.text = Localize.Instance.GetTextValue(Localize.GetMemberName (() => Messages.resume_game));
 		// The body text is hidden for the revive dialog. ClosePopUp and ShowRevivalAd turn it back

@@ -197,7 +197,7 @@ public class ScrollRectSnap : MonoBehaviour {
 	/// </summary>
 	IEnumerator SetDragginToFalse() {
 		// The delay keeps the release that ends a drag from also counting as a tap on a cell.
-		yield return new WaitForSeconds(0.2f);
+		yield return Wait.POINT_TWO_SECOND;
 		dragging = false;
 	}
 

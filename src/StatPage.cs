@@ -15,7 +15,7 @@ public class StatPage : MonoBehaviour
 	/// </summary>
 	void Start () 
 	{
-		CAnalytics.Report ("Swiperoo - Stat Scene");
+		CAnalytics.Report (CAnalytics.STAT_SCENE);
 
 		UIBestScore.text = Stat.GetBestScore ();
 		UIGamePlayed.text = Stat.GetTotalGamePlayed ();
@@ -34,7 +34,6 @@ public class StatPage : MonoBehaviour
 
 	public void Back()
 	{
-		// Loads the scene by name, so the scene name must stay "GamePlay".
-		Navigation.Instance.LoadLevel ("GamePlay");
+		Navigation.Instance.LoadLevel (CONSTANT.GAME_PLAY_SCENE);
 	}
 }
