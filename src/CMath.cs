@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class CMath 
 {
-	public static float GetAngle(Vector3 angle1, Vector3 angel2)
+	public static float GetAngle(Vector3 from, Vector3 to)
 	{		
 		// Vector3.Angle gives 0 to 180; the cross product's y sign turns it into -180 to 180 about
 		// y.
-		float angle = Vector3.Angle(angle1, angel2);
+		float angle = Vector3.Angle(from, to);
 		
-		if(Vector3.Cross(angle1, angel2).y < 0) 
+		if(Vector3.Cross(from, to).y < 0) 
 			angle = -angle;
 
 		return angle;				

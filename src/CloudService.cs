@@ -36,12 +36,12 @@ public class CloudService : MonoBehaviour {
             Social.localUser.Authenticate((bool success) => {
                 if (success)
                 {
-                    IsAlreadyLoggedIn(true);
+                    SaveLoggedIn(true);
                     loggedIn(true);
                 }
                 else
                 {
-                    IsAlreadyLoggedIn(false);
+                    SaveLoggedIn(false);
                     loggedIn(false);
                     Notification.Notify.ReportError(Notification.Exceptions.NETWORK_CONNECTION_ERROR);
                 }
@@ -103,7 +103,7 @@ public class CloudService : MonoBehaviour {
         return PlayerPrefs.GetInt(IS_LOGGED_IN) == 1;
     }
 
-    private static void IsAlreadyLoggedIn(bool loggedIn)
+    private static void SaveLoggedIn(bool loggedIn)
     {
         if (loggedIn)
         {

@@ -25,7 +25,7 @@ public class Difficulty : MonoBehaviour
 	/// bar empties in 1.8 s at score 3 and in 1 s at score 24.
 	/// </summary>
 	private Dictionary<int,float> diffTimeSpeed;
-	private float tempTimeLoader = 3f;
+	private float savedReducingSpeed = 3f;
 	private float timeReducingSpeed = 3f;
 	private bool isDontSwipeShown;
 
@@ -74,7 +74,7 @@ public class Difficulty : MonoBehaviour
 				
 				// The current speed is saved and replaced by timeReducingSpeed for this round, and
 				// Change restores it.
-				tempTimeLoader=TimeLoader.reducingSpeed;
+				savedReducingSpeed=TimeLoader.reducingSpeed;
 				TimeLoader.reducingSpeed=timeReducingSpeed;
 				StartCoroutine(Change());
 			}
@@ -100,7 +100,7 @@ public class Difficulty : MonoBehaviour
 		Singleton<Manage>.Instance.timeLoader.fillAmount=1f;
 		StartCoroutine(ScoreManager.Instance.IncreaseScore());
 		SetNoOfArrow();
-		TimeLoader.reducingSpeed=tempTimeLoader;
+		TimeLoader.reducingSpeed=savedReducingSpeed;
 		yield return	Wait.POINT_FIVE_SECOND;
 		StartCoroutine(ActiveTut());
 		// Cleared last so Update cannot restart the sequence during the waits.
@@ -111,20 +111,20 @@ public class Difficulty : MonoBehaviour
 	public static void SetNoOfArrow() {
 		// Integer Range excludes its maximum, so this gives 1..10. Outside the tutorial, 1–7 give
 		// 2 arrows, 8–9 give 3 and 10 gives 4.
-		int radomSeed = UnityEngine.Random.Range(1,11);
+		int randomNumber = UnityEngine.Random.Range(1,11);
 		if (Tutorial.isInTutorial) {
 			noOfArrow = UnityEngine.Random.Range (2, 5);//generates 2,3,4
 		}
-		else if (radomSeed < 2  && GlobalData.score>10) {
+		else if (randomNumber < 2  && GlobalData.score>10) {
 			noOfArrow = 2;
 		} 
-		else if (radomSeed < 5 ) {
+		else if (randomNumber < 5 ) {
 			noOfArrow = 2;
 		} 
-		else if (radomSeed < 8 ) {
+		else if (randomNumber < 8 ) {
 			noOfArrow = 2;
 		} 
-		else if (radomSeed < 10 ) {
+		else if (randomNumber < 10 ) {
 			noOfArrow = 3;
 		} else {
 			noOfArrow=4;

@@ -204,7 +204,7 @@ public class JSONService : MonoBehaviour {
 	/// Serialize from the already existing JSON file
 	/// </summary>
 	/// <returns>JSON Serialized</returns>
-	public static string GetJSONFromResources() {
+	public static string GetJSONFromCache() {
 		// Throws if the cache has never been saved, so the carousel depends on Start having
 		// completed once.
 		return File.ReadAllText(GetPath() + "_MoreGames/games.json");

@@ -36,7 +36,7 @@ public class MoreGames : MonoBehaviour {
 		// Report the screen to analytics
 		CAnalytics.Report (CAnalytics.MORE_GAME_SCENE);
 		// Parse the JSON string acquired from the cached file
-		ParseJSON(JSONService.GetJSONFromResources(), success => {
+		ParseJSON(JSONService.GetJSONFromCache(), success => {
 			// If succeeded, set view gameObject through scroll rect snap
 			if(success) {
 				// Init reads items[1], so at least two cells must have been created.

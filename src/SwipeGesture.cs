@@ -18,9 +18,9 @@ public class SwipeGesture : MonoBehaviour {
 	private Vector3 startPosition;
 	private Vector3 endPosition;
 	/// <summary>
-	/// Maximum distance
+	/// Minimum distance of a swipe
 	/// </summary>
-	private float MAX_DISTANCE = 10.0f;
+	private float MIN_DISTANCE = 10.0f;
 	/// <summary>
 	/// Maximum angle range of a swipe direction
 	/// </summary>
@@ -57,8 +57,8 @@ public class SwipeGesture : MonoBehaviour {
 	/// On swipe checks for angle and triggers respectively
 	/// </summary>
 	private void DoSwipe() {
-		// If distance traveled is > max_distance
-		if(Vector3.Distance(startPosition, endPosition) > MAX_DISTANCE) {
+		// If distance traveled is > min_distance
+		if(Vector3.Distance(startPosition, endPosition) > MIN_DISTANCE) {
 			// Normalize direction
 			Vector3 swipe = endPosition - startPosition;
 			// After normalising, the dot products below equal cosines, so Acos gives angles from 0

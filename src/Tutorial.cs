@@ -118,10 +118,10 @@ public class Tutorial : MonoBehaviour {
 		}
 	}
 	
-	private IEnumerator DoMove(Vector2 dir, Vector3 dir2)
+	private IEnumerator DoMove(Vector2 handPosition, Vector3 arrowRotation)
 	{
-		StartCoroutine(Action.Move(hand.gameObject, dir, 0.7f));
-		arrow.gameObject.transform.localRotation = Quaternion.Euler(dir2);
+		StartCoroutine(Action.Move(hand.gameObject, handPosition, 0.7f));
+		arrow.gameObject.transform.localRotation = Quaternion.Euler(arrowRotation);
 		StartCoroutine(ShowEffect());
 		
 		yield return null;
