@@ -76,7 +76,7 @@ public class AdService : MonoBehaviour
     private void InitInterstitialAds()
     {
         Heyzap.HZInterstitialAd.Fetch();
-        FetchAdMobInterstitalAd();
+        FetchAdMobInterstitialAd();
     }
 
     private void InitVideoAds()
@@ -97,7 +97,7 @@ public class AdService : MonoBehaviour
         Heyzap.HZInterstitialAd.adDisplayListener += OnAdFinishedEvent;
     }
 
-    private void FetchAdMobInterstitalAd()
+    private void FetchAdMobInterstitialAd()
     {
         if (interstitial != null)
         {
@@ -105,7 +105,7 @@ public class AdService : MonoBehaviour
         }
         interstitial = new InterstitialAd(ADMOB_INTERSTITIAL_UID);
         interstitial.LoadAd(new AdRequest.Builder().Build());   
-        interstitial.AdClosed += OnInterstitalAdClosed;
+        interstitial.AdClosed += OnInterstitialAdClosed;
         interstitial.AdFailedToLoad += OnAdFailedToLoad;        
     }
 
@@ -272,14 +272,14 @@ public class AdService : MonoBehaviour
         hzBannerShow = true;
     }
 
-    private void OnInterstitalAdClosed(object sender, EventArgs args)
+    private void OnInterstitialAdClosed(object sender, EventArgs args)
     {
-        FetchAdMobInterstitalAd();
+        FetchAdMobInterstitialAd();
     }
 
     private void OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        FetchAdMobInterstitalAd();
+        FetchAdMobInterstitialAd();
     }
 
     private void onAppLovinEventReceived(string ev)

@@ -27,7 +27,7 @@ public class Arrow : MonoBehaviour
 	{
 		arrowSign = defaultArrowSign;
 		modelArrow.transform.localRotation = Quaternion.Euler (new Vector3 (0, 0, 0));
-		ChangeRotattionRandomely ();
+		ChangeRotationRandomly ();
 		if (arrowSign == ArrowSign.UP)
 			Singleton<Manage>.Instance.UP=true;
 		if (arrowSign == ArrowSign.DOWN)
@@ -38,7 +38,7 @@ public class Arrow : MonoBehaviour
 			Singleton<Manage>.Instance.RIGHT=true;
 	}
 
-	private void ChangeRotattionRandomely ()
+	private void ChangeRotationRandomly ()
 	{
 		// The trigger is one-shot and covers only this enable. A 180° turn about Y mirrors the
 		// model, and the sign swaps to its opposite.

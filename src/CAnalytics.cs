@@ -13,7 +13,7 @@ public class CAnalytics : MonoBehaviour
     public const string PAUSE_SCENE = "Swiperoo - Pause Menu";
     public const string LANGUAGE_SCENE = "Swiperoo - Language";
     public const string STAT_SCENE = "Swiperoo - Stat Scene";
-    public const string REVIVIAL_SCENE = "Swiperoo - Revival Game Play";
+    public const string REVIVAL_SCENE = "Swiperoo - Revival Game Play";
 
     private static string sceneName;
 

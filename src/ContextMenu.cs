@@ -186,7 +186,7 @@ public class ContextMenu : MonoBehaviour
 	
 	public void HideGamePlayUI()
 	{
-		StartCoroutine(OnHidigGamePlayUI());
+		StartCoroutine(OnHidingGamePlayUI());
 	}
 	
 	public void ShowCloudServicesUI()
@@ -277,7 +277,7 @@ public class ContextMenu : MonoBehaviour
 		}
 	}
 	
-	private IEnumerator OnHidigGamePlayUI()
+	private IEnumerator OnHidingGamePlayUI()
 	{	
 		for(int i = 0; i < gamePlayPanel.Length; i++)
 		{

@@ -51,15 +51,15 @@ public class Notification : MonoBehaviour
 		// just closes.
 		if (e == Exceptions.NETWORK_CONNECTION_ERROR)
 		{
-			OnErrorOccured (Localize.Instance.GetTextValue (Localize.GetMemberName(() => Messages.oops)), 
+			OnErrorOccurred (Localize.Instance.GetTextValue (Localize.GetMemberName(() => Messages.oops)), 
 				Localize.Instance.GetTextValue (Localize.GetMemberName(() => Messages.there_was_a_problem_connection_to_the_network))); 
 
 		} else if (e == Exceptions.PURCHASE_ERROR) { 
-			OnErrorOccured (Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.oops)),
+			OnErrorOccurred (Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.oops)),
 				Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.there_was_a_problem_during_purchase)));
 
 		} else if (e == Exceptions.RESTORE_PURCHASE_ERROR) { 
-			OnErrorOccured (Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.oops)), 
+			OnErrorOccurred (Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.oops)), 
 				Localize.Instance.GetTextValue (Localize.GetMemberName (() => Messages.there_was_a_problem_during_restore_purchase)));
 
 		} 
@@ -84,7 +84,7 @@ public class Notification : MonoBehaviour
 
 	public void ShowRevivePopUP()
 	{
-		CAnalytics.Report (CAnalytics.REVIVIAL_SCENE);
+		CAnalytics.Report (CAnalytics.REVIVAL_SCENE);
 		videoAdIcon.gameObject.SetActive (true);
 		UITitle.text = Localize.Instance.GetTextValue(Localize.GetMemberName (() => Messages.resume_game));
 		// The body text is hidden for the revive dialog. ClosePopUp and ShowRevivalAd turn it back
@@ -170,7 +170,7 @@ public class Notification : MonoBehaviour
 		UIProgressBarPanel.gameObject.SetActive (false);
 		progressBar.SetActive (false);
 	}  
-	void OnErrorOccured(string errorTitle, string errorMessage)
+	void OnErrorOccurred(string errorTitle, string errorMessage)
 	{
 		UITitle.text = errorTitle;
 		UITextArea.text  = errorMessage;

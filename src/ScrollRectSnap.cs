@@ -189,13 +189,13 @@ public class ScrollRectSnap : MonoBehaviour {
 	/// End dragging
 	/// </summary>
 	public void EndDragging() {
-		StartCoroutine(SetDragginToFalse());
+		StartCoroutine(SetDraggingToFalse());
 	}
 
 	/// <summary>
 	/// Set dragging to false
 	/// </summary>
-	IEnumerator SetDragginToFalse() {
+	IEnumerator SetDraggingToFalse() {
 		// The delay keeps the release that ends a drag from also counting as a tap on a cell.
 		yield return Wait.POINT_TWO_SECOND;
 		dragging = false;
@@ -216,10 +216,10 @@ public class ScrollRectSnap : MonoBehaviour {
 					// A release that ends a drag happens while dragging is still true, so it never
 					// opens a store link.
 					if(!dragging) {
-						GameObject obje = obj.transform.parent.gameObject;
-						Application.OpenURL(obje.GetComponent<
+						GameObject cell = obj.transform.parent.gameObject;
+						Application.OpenURL(cell.GetComponent<
 							GamesCell>().url);
-						Debug.Log(obje.name);
+						Debug.Log(cell.name);
 					}
 				}
 			}

@@ -50,20 +50,20 @@ public class SoundManager : MonoBehaviour
     /// Flips the setting, updates the label, saves it as 1 for off or 0 for on, then passes the new
     /// state to the callback.
     /// </summary>
-    public static void ToggleMusic(Text lebel, Action<bool> isSoundON)
+    public static void ToggleMusic(Text label, Action<bool> isSoundON)
     {
         if (isMusic)
         {
             isMusic = false;            
-            lebel.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.music_off));
-            lebel.gameObject.name = Localize.GetMemberName(() => Messages.music_off);
+            label.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.music_off));
+            label.gameObject.name = Localize.GetMemberName(() => Messages.music_off);
             PlayerPrefs.SetInt("isMusic", 1);
             isSoundON(isMusic);
         }
         else
         {
-            lebel.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.music_on));
-            lebel.gameObject.name = Localize.GetMemberName(() => Messages.music_on);
+            label.text = Localize.Instance.GetTextValue(Localize.GetMemberName(() => Messages.music_on));
+            label.gameObject.name = Localize.GetMemberName(() => Messages.music_on);
             isMusic = true;
             PlayerPrefs.SetInt("isMusic", 0);
             isSoundON(isMusic);
