@@ -165,12 +165,7 @@ public class Localize : MonoBehaviour
 
         // Lines are split on Environment.NewLine, so a file with other line endings loads as fewer
         // lines.
-        string[] linesData = new string[GetAllText().Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries).Length];
-
-        for(int i=0; i<linesData.Length; i++)
-        {
-            linesData[i] = GetAllText().Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries)[i];
-        }
+        string[] linesData = GetAllText().Split(new string[] { System.Environment.NewLine }, System.StringSplitOptions.RemoveEmptyEntries);
 
         for (int i = 0; i < linesData.Length; i++)
         {
